@@ -102,7 +102,7 @@ public class FacebookManager : MonoBehaviour
 			// Once set, a late OnInitComplete returns early, so a slow init never starts a login
 			// after the error dialog.
 			_logonTimeout = true;
-			if(LoadingView.currentScene == LoadingScene.LoadingScene_Logo)
+			if(LoadingView.currentScene == SceneType.Logo)
 			{
 				// Both buttons do the same thing: fall back to non-Facebook login and notify the
 				// listener.
@@ -241,7 +241,7 @@ public class FacebookManager : MonoBehaviour
 				},delegate() {
 					// Declining only falls back to non-Facebook login on the logo screen;
 					// elsewhere nothing further happens.
-					if(LoadingView.currentScene == LoadingScene.LoadingScene_Logo)
+					if(LoadingView.currentScene == SceneType.Logo)
 					{
 						NetWorkData.facebookLogin = 0;
 						NetworkCenter.Login (delegate() {
@@ -263,7 +263,7 @@ public class FacebookManager : MonoBehaviour
 			NetWorkData.facebookLogin = 0;
 			NetWorkMask.Hide();
 		
-			if(LoadingView.currentScene == LoadingScene.LoadingScene_Logo)
+			if(LoadingView.currentScene == SceneType.Logo)
 			{
 				ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.CONNECT_FB_ERROR,delegate() {
 					if(delegateFBLogonField != null)

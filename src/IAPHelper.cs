@@ -13,7 +13,7 @@ public class IAPHelper
 {
     const string publicKey = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 
-    static string ssUri = "http://iap-verify.example:8181/";
+    static string ssUri = Environment.GetEnvironmentVariable("IAP_VERIFY_URL") ?? "http://iap-verify.example:8181/";
 
     private static int _payIndex;
     private static bool _isSetup = false;

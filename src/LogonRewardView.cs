@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using com.lantevan.shop;
 
 /// <summary>
 /// Thirty-day login calendar window. It marks the days already claimed and grants today's bonus

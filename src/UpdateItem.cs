@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using Utility;
 
 /// <summary>
 /// 单个item修改项，里面包含了点击后当前属性值，按钮升级消耗

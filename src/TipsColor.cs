@@ -1,0 +1,9 @@
+/// <summary>
+/// Colour of a floating tip.
+/// </summary>
+public enum TipsColor
+{
+    White,
+    Golden,
+    Red
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Horizontal scroll list.
+/// </summary>
+public class UILandscapeList : UIList
+{
+}

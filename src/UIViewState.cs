@@ -1,0 +1,11 @@
+/// <summary>
+/// Which page the Home scene shows.
+/// </summary>
+public enum UIViewState
+{
+    Home,
+    Mission,
+    Shop,
+    ShopSecond,
+    LogonReward
+}

@@ -1,0 +1,45 @@
+// Stand-in for the Unity engine (UnityEngine): Android bridge (AndroidJavaClass/Object/Proxy/Runnable) printing each call.
+using System;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public delegate void AndroidJavaRunnable();
+
+    /// <summary>Prints "[Android] Class.method(args)"; answers default values, "" and new stand-in objects; runs runOnUiThread's runnable.</summary>
+    public class AndroidJavaObject : IDisposable
+    {
+        protected readonly string _class;
+        internal AndroidJavaObject(string className, bool quiet) { _class = className; }
+        public AndroidJavaObject(string className, params object[] args) : this(className, true) { Print("<init>", args); }
+        void Print(string member, object[] args) =>
+            EngineHost.Output("[Android] " + _class + "." + member + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a is string s ? "\"" + s + "\"" : a is AndroidJavaObject j ? j._class : a?.ToString() ?? "null")) + ")");
+        T Answer<T>(string member, object[] args)
+        {
+            Print(member, args);
+            if (member == "runOnUiThread") foreach (var r in args.OfType<AndroidJavaRunnable>()) r();
+            if (typeof(T) == typeof(string)) return (T)(object)"";
+            if (typeof(AndroidJavaObject).IsAssignableFrom(typeof(T))) return (T)(object)new AndroidJavaObject(member, true);
+            return default;
+        }
+        public void Call(string method, params object[] args) => Answer<object>(method, args);
+        public T Call<T>(string method, params object[] args) => Answer<T>(method, args);
+        public void CallStatic(string method, params object[] args) => Answer<object>(method, args);
+        public T CallStatic<T>(string method, params object[] args) => Answer<T>(method, args);
+        public T Get<T>(string field) => Answer<T>(field, null);
+        public T GetStatic<T>(string field) => Answer<T>(field, null);
+        public void Set<T>(string field, T value) => Print(field + "=", new object[] { value });
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className, true) { }
+    }
+
+    public class AndroidJavaProxy
+    {
+        public readonly string javaInterface;
+        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine (UnityEngine): EngineHost, the host's handle on the engine (the only non-Unity API).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        /// <summary>Called by LoadLevel with the level name after the old scene is gone; creates the scene's root objects.</summary>
+        public static Func<string, GameObject[]> SceneBuilder;
+        public static Action<string> Output = Console.WriteLine;
+        public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static bool QuitRequested;
+
+        /// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end-of-frame destroys.</summary>
+        public static void Step(float dt = 1f / 30) => Engine.Step(dt);
+        public static void Run(float seconds)
+        {
+            for (var t = 0f; t < seconds - 1e-4f; t += 1f / 30) Step();
+        }
+        public static void Reset() { Engine.Reset(); QuitRequested = false; }
+        public static void Touch(Vector2 screenPosition, TouchPhase phase) => Input.Queue(screenPosition, phase);
+        public static void PressKey(KeyCode key) => Input.QueueKey(key);
+    }
+}

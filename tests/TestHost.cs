@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// What the tests need of the host: a fresh engine and save folder, the scenes' root objects,
+/// touches at objects and the printed output.
+/// </summary>
+public static class TestHost
+{
+    public static readonly StringBuilder Output = new StringBuilder();
+
+    public static void Reset()
+    {
+        EngineHost.Reset();
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        PlayerPrefs.DeleteAll();
+        Output.Clear();
+        EngineHost.Output = line => Output.AppendLine(line);
+        EngineHost.SceneBuilder = level =>
+        {
+            var camera = new GameObject("Camera2D");
+            camera.AddComponent<Camera2D>();
+            var loader = new GameObject("SceneUILoader");
+            SceneType scene = (SceneType)Enum.Parse(typeof(SceneType), level);
+            loader.AddComponent<ScenceUILoader>().uiName = scene == SceneType.Home ? SceneUI.Menu
+                : scene == SceneType.Battle ? SceneUI.Battle : SceneUI.BootStrap;
+            return new[] { camera, loader };
+        };
+    }
+
+    public static GameObject Find(string path)
+    {
+        string[] parts = path.Split(new[] { '/' }, 2);
+        return UnityEngine.Object.FindObjectsOfType<Transform>()
+            .Where(t => t.parent == null && t.name == parts[0])
+            .Select(t => parts.Length == 1 ? t : t.Find(parts[1]))
+            .First(t => t != null).gameObject;
+    }
+
+    public static void Touch(Vector3 world, TouchPhase phase)
+    {
+        EngineHost.Touch(new Vector2(world.x + Screen.width / 2f, world.y + Screen.height / 2f), phase);
+        EngineHost.Step();
+    }
+
+    public static void Tap(string path)
+    {
+        Vector3 world = Find(path).transform.position;
+        Touch(world, TouchPhase.Began);
+        Touch(world, TouchPhase.Ended);
+    }
+}
