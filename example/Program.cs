@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using UnityEngine;
 
@@ -116,8 +117,17 @@ public static class Program
                 break;
             case "set":
                 int dot = w[1].LastIndexOf('.');
-                FieldInfo field = FindType(w[1].Substring(0, dot)).GetField(w[1].Substring(dot + 1));
-                field.SetValue(null, Convert(w[2], field.FieldType));
+                Type owner = FindType(w[1].Substring(0, dot));
+                FieldInfo field = owner.GetField(w[1].Substring(dot + 1));
+                PropertyInfo property = owner.GetProperty(w[1].Substring(dot + 1));
+                if (field != null)
+                {
+                    field.SetValue(null, Convert(w[2], field.FieldType));
+                }
+                else
+                {
+                    property.SetValue(null, Convert(w[2], property.PropertyType));
+                }
                 break;
             case "print":
                 PrintScreen();
@@ -242,6 +252,11 @@ public static class Program
         EngineHost.Step();
     }
 
+    private static void Callback(string name, object[] args)
+    {
+        Console.WriteLine(name + "(" + string.Join(", ", args) + ")");
+    }
+
     private static object Convert(string value, Type type)
     {
         if (value == "null")
@@ -251,6 +266,21 @@ public static class Program
         if (type.IsEnum)
         {
             return Enum.Parse(type, value);
+        }
+        if (type == typeof(Type))
+        {
+            return FindType(value);
+        }
+        if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+        {
+            return Resources.Load(value);
+        }
+        if (typeof(Delegate).IsAssignableFrom(type))
+        {
+            // A callback that prints its name and arguments when called.
+            ParameterExpression[] ps = type.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
+            return Expression.Lambda(type, Expression.Call(typeof(Program).GetMethod(nameof(Callback), BindingFlags.NonPublic | BindingFlags.Static),
+                Expression.Constant(value), Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object))))), ps).Compile();
         }
         return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
     }

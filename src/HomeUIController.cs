@@ -47,6 +47,7 @@ public class HomeUIController : MonoBehaviour
         if (!UserInformation.hasGetBonus)
         {
             LogonRewardView.GetInstance().Show(() => homeState = UIViewState.Home);
+            BackController.SetBackEvent(LogonRewardView.GetInstance().Hide);
         }
     }
 
