@@ -90,23 +90,24 @@ public static class Program
                 EngineHost.Run(float.Parse(w[1]));
                 break;
             case "tap":
-                Touch(w[1], TouchPhase.Began, 0, 0);
-                Touch(w[1], TouchPhase.Ended, 0, 0);
+                Touch(At(w[1]), TouchPhase.Began, 0, 0);
+                Touch(At(w[1]), TouchPhase.Ended, 0, 0);
                 break;
             case "press":
-                Touch(w[1], TouchPhase.Began, 0, 0);
+                Touch(At(w[1]), TouchPhase.Began, 0, 0);
                 break;
             case "release":
-                Touch(w[1], TouchPhase.Ended, 0, 0);
+                Touch(At(w[1]), TouchPhase.Ended, 0, 0);
                 break;
             case "drag":
                 float dx = float.Parse(w[2]), dy = float.Parse(w[3]);
-                Touch(w[1], TouchPhase.Began, 0, 0);
+                Vector3 start = At(w[1]);
+                Touch(start, TouchPhase.Began, 0, 0);
                 for (int i = 1; i <= 5; i++)
                 {
-                    Touch(w[1], TouchPhase.Moved, dx * i / 5, dy * i / 5);
+                    Touch(start, TouchPhase.Moved, dx * i / 5, dy * i / 5);
                 }
-                Touch(w[1], TouchPhase.Ended, dx, dy);
+                Touch(start, TouchPhase.Ended, dx, dy);
                 break;
             case "key":
                 EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
@@ -163,9 +164,13 @@ public static class Program
     /// <summary>
     /// A finger at the object's centre (plus an offset) for one frame.
     /// </summary>
-    private static void Touch(string path, TouchPhase phase, float dx, float dy)
+    private static Vector3 At(string path)
     {
-        Vector3 world = Find(path).transform.position;
+        return Find(path).transform.position;
+    }
+
+    private static void Touch(Vector3 world, TouchPhase phase, float dx, float dy)
+    {
         EngineHost.Touch(new Vector2(world.x + dx + Screen.width / 2f, world.y + dy + Screen.height / 2f), phase);
         EngineHost.Step();
     }
@@ -235,13 +240,16 @@ public static class Program
             first = 2;
         }
         string[] args = w.Skip(first).ToArray();
-        BindingFlags flags = BindingFlags.Public | (target == null ? BindingFlags.Static : BindingFlags.Instance);
-        MethodInfo method = type.GetMethods(flags).FirstOrDefault(m => m.Name == member && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length);
+        BindingFlags flags = BindingFlags.Public | (target == null ? BindingFlags.Static | BindingFlags.FlattenHierarchy : BindingFlags.Instance);
+        // "new" calls a constructor; a params array takes the remaining arguments.
+        Func<ParameterInfo, bool> rest = p => p.IsDefined(typeof(ParamArrayAttribute));
+        Func<MethodBase, bool> fits = m => m.GetParameters().Count(p => !p.IsOptional && !rest(p)) <= args.Length && (m.GetParameters().Length >= args.Length || m.GetParameters().Any(rest));
+        MethodBase method = member == "new" ? type.GetConstructors().FirstOrDefault(fits) : type.GetMethods(flags).FirstOrDefault(m => m.Name == member && fits(m));
         if (method != null)
         {
             ParameterInfo[] ps = method.GetParameters();
-            object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : Type.Missing).ToArray();
-            _last = method.Invoke(target, values);
+            object[] values = ps.Select((p, i) => rest(p) ? args.Skip(i).Select(a => Convert(a, typeof(object))).ToArray() : i < args.Length ? Convert(args[i], p.ParameterType) : Type.Missing).ToArray();
+            _last = method is ConstructorInfo c ? c.Invoke(values) : method.Invoke(target, values);
         }
         else
         {
@@ -266,6 +274,10 @@ public static class Program
         if (type.IsEnum)
         {
             return Enum.Parse(type, value);
+        }
+        if (value == ".")
+        {
+            return _last;
         }
         if (type == typeof(Type))
         {

@@ -51,20 +51,20 @@ public static class StaticData
         IDEncrypt.IDEncrypt.toByteArray(bytes, 0, GameGlobal.FeedbackId, 4);
         string idStr = IDEncrypt.ZBase32Encoder.Encode(bytes);
 
-        MailMessage mailmsg = new MailMessage();
-        mailmsg.From = new MailAddress("News");
+        using MailMessage mailmsg = new MailMessage();
+        mailmsg.From = new MailAddress("feedback@support.example", "News");
         mailmsg.To.Add("feedback@support.example");
 
         mailmsg.Subject = "Feedback Of Zombie Evil 2";
         mailmsg.Body = "User ID: " + idStr + "\nCountry: " + PlatformUtil.country + "\nDevice Model: " + SystemInfo.deviceModel + "\nOS: " + SystemInfo.operatingSystem + "\nGameVersion: " + "1.0.7"
               + "\nLanguage: " + Application.systemLanguage + "\n\t\tIf you think our game has any problems or if you experience the game crashing, please add the following file as an attachment and let us know: \"sdcard/android/data/com.lantevan.zet/file/log/zombie_evil2_log.txt\" \n***************PLEASE DON'T DELETE INFO ABOVE*************\n";
         FileInfo fileInfo = new FileInfo(Application.persistentDataPath + "/Log/zombie_evil2_log.txt");
-        // The log is copied so the attachment does not hold the live log file open; CopyTo throws
-        // if the copy already exists, for example when a previous send failed before the delete.
-        fileInfo.CopyTo(Application.persistentDataPath + "/Log/zombie_evil2_logmail.txt");
+        // The log is copied so the attachment does not hold the live log file open; a copy left by
+        // a send that failed before the delete is overwritten.
+        fileInfo.CopyTo(Application.persistentDataPath + "/Log/zombie_evil2_logmail.txt", true);
         mailmsg.Attachments.Add(new Attachment(string.Empty + Application.persistentDataPath + "/Log/zombie_evil2_logmail.txt"));
-        SmtpClient client = new SmtpClient("smtp.gmail.com");
-        client.Port = 587;
+        SmtpClient client = new SmtpClient(Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.gmail.com");
+        client.Port = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "587");
         client.Credentials = new NetworkCredential("YOUR_SMTP_USER", "YOUR_SMTP_PASSWORD") as ICredentialsByHost;
         client.EnableSsl = true;
         // The callback is process-wide, so it affects every later TLS request through

@@ -20,6 +20,9 @@ public static class TestHost
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
         PlayerPrefs.DeleteAll();
+        UserInformation.GetDefaultUserData();
+        TouchManager.SetAllTouchAble(true);
+        GameGlobal.isBackEnable = true;
         Output.Clear();
         EngineHost.Output = line => Output.AppendLine(line);
         EngineHost.SceneBuilder = level =>
