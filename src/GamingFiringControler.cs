@@ -171,10 +171,11 @@ public class GamingFiringControler : BaseMonoBehaviour
     }
     private void MoveEvent(TouchWrapper w)
     {
-        // Dragging past x = 200 releases the aim. The rest of the method still runs for that move.
+        // Dragging past x = 200 releases the aim.
         if (w.position.x > 200)
         {
             UpEvent();
+            return;
         }
          
         ShowDirection(w.position);

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
 using UnityEngine;
 using LitJson;
 using com.lantevan.Friend;
@@ -17,14 +15,12 @@ using com.lantevan.title;
 using com.lantevan.zet.data;
 
 /// <summary>
-/// Talks to the game server: each request is posted as JSON on a background task and its
-/// callback runs on the main thread with the answer. A failed request tells the player and
+/// Talks to the game server: each request is posted as JSON (WWW) and its callback runs on the
+/// main thread with the answer. A failed request tells the player and
 /// does not call back.
 /// </summary>
 public static class NetworkCenter
 {
-    private static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-
     private static string ServerUrl
     {
         get { return Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:8090/"; }
@@ -45,12 +41,14 @@ public static class NetworkCenter
     }
 
     /// <summary>
-    /// Loads the player's data stored on the server (the account's name) into UserInformation.
+    /// Loads the player's data stored on the server (the account's name) into UserInformation,
+    /// and today's daily tasks.
     /// </summary>
     public static void InitialGameData(Action callback, bool showMask)
     {
         Post<UserData>("gamedata", new { Guid = GameGlobal.Guid }, showMask, data => {
             UserInformation.nickName = data.NickName;
+            NoticeAndActivityData.dailyTaskList = data.DailyTasks;
             Call(callback);
         });
     }
@@ -65,8 +63,8 @@ public static class NetworkCenter
             if (facebook)
             {
                 GameGlobal.dictionaryFBtoGuid[accountId] = GameGlobal.Guid;
+                PlayerPrefs.SetString("FBtoGuid", JsonMapper.ToJson(GameGlobal.dictionaryFBtoGuid));
                 FacebookManager.instance.facebookId = accountId;
-                NetWorkData.facebookLogin = 1;
             }
             else
             {
@@ -124,32 +122,24 @@ public static class NetworkCenter
         {
             NetWorkMask.Show();
         }
-        string url = ServerUrl + path;
-        string body = JsonMapper.ToJson(request);
-        Task<T> task = Task.Run(async () => {
-            HttpResponseMessage resp = await _client.PostAsync(url, new StringContent(body, Encoding.UTF8, "application/json"));
-            resp.EnsureSuccessStatusCode();
-            return JsonMapper.ToObject<T>(await resp.Content.ReadAsStringAsync());
-        });
-        MainThreadRunner.RunCoroutine(Answer(task, url, onAnswer));
+        var headers = new Dictionary<string, string> { { "Content-Type", "application/json" } };
+        WWW www = new WWW(ServerUrl + path, Encoding.UTF8.GetBytes(JsonMapper.ToJson(request)), headers);
+        MainThreadRunner.RunCoroutine(Answer(www, onAnswer));
     }
 
-    private static IEnumerator Answer<T>(Task<T> task, string url, Action<T> onAnswer)
+    private static IEnumerator Answer<T>(WWW www, Action<T> onAnswer)
     {
-        while (!task.IsCompleted)
+        yield return www;
+        if (www.error != null)
         {
-            yield return null;
-        }
-        if (task.Status != TaskStatus.RanToCompletion)
-        {
-            Debug.LogError("network error " + url + ": " + (task.Exception != null ? task.Exception.GetBaseException().Message : "timed out"));
+            Debug.LogError("network error " + www.url + ": " + www.error);
             NetWorkMask.Hide();
             ConfirmWindow.GetInstance().ShowConfirmWindow(StaticData.textSettings.NETWORK_ERROR, null);
             yield break;
         }
         if (onAnswer != null)
         {
-            onAnswer(task.Result);
+            onAnswer(JsonMapper.ToObject<T>(www.text));
         }
     }
 }

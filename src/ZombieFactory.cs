@@ -16,11 +16,11 @@ public class ZombieFactory : SingletonMonoBehaviour<ZombieFactory>
     }
 
     /// <summary>
-    /// A missile that flies down at the hero; it is in zombieMissleList until it ends.
+    /// A missile launched at (x, y) that flies down at the hero; it is in zombieMissleList until it ends.
     /// </summary>
-    public ZombieMissile CreateMissileFront(Vector3 position, int index)
+    public ZombieMissile CreateMissileFront(float x, float y, int index)
     {
-        ZombieMissile missile = Create("MissileFront", position).GetComponent<ZombieMissile>();
+        ZombieMissile missile = Create("MissileFront", new Vector3(x, y, -150)).GetComponent<ZombieMissile>();
         missile.Init(index);
         ZombieSystemManager.instance.zombieMissleList.Add(missile);
         missile.delegateEnd = () => ZombieSystemManager.instance.zombieMissleList.Remove(missile);
@@ -43,11 +43,11 @@ public class ZombieFactory : SingletonMonoBehaviour<ZombieFactory>
     }
 
     /// <summary>
-    /// A gift box, soul or gold dropped at position; it flies to its counter.
+    /// A gift box, soul or gold dropped at (x, y); it flies to its counter.
     /// </summary>
-    public ZombieGift CreateGift(ZombieGiftType type, Vector3 position, int amount)
+    public ZombieGift CreateGift(ZombieGiftType type, float x, float y, int amount)
     {
-        ZombieGift gift = Create(GiftPrefabs[(int)type], position).GetComponent<ZombieGift>();
+        ZombieGift gift = Create(GiftPrefabs[(int)type], new Vector3(x, y, -171)).GetComponent<ZombieGift>();
         gift.Init(type, amount);
         return gift;
     }

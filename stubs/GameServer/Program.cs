@@ -78,7 +78,7 @@ static class Program
                 }
                 return new { Ok = true, p.Guid, p.UserId };
             case "gamedata":
-                return new { p.UserId, p.NickName, p.FbUserId, p.Battles, p.Wins, p.Kills };
+                return new { p.UserId, p.NickName, p.FbUserId, p.Battles, p.Wins, p.Kills, DailyTasks = DailyTasks() };
             case "bind":
                 if ((bool)req["Facebook"])
                 {
@@ -93,6 +93,10 @@ static class Program
                 return new { Ok = true, Friends = Friends(req["Friends"]) };
             case "battle":
                 JsonNode d = req["Data"];
+                if (d == null)
+                {
+                    return new { Ok = false };
+                }
                 int kills = (int)d["ZombieKills"];
                 // The client's checksum: byte sum of kills, combo, hit rate and ultra skills.
                 bool ok = (kills + (int)d["ComboCount"] + (int)d["HitRate"] + (int)d["UltraSkillCount"]) % 256 == (int)d["CheckSum"];
@@ -109,6 +113,13 @@ static class Program
                 return new { Ok = true, Valid = Receipts(req, "ReciptID") };
         }
         return null;
+    }
+
+    /// <summary>Today's daily tasks, one a TaskType in type order (ids of the game's DailyTasks table); the kill and cost tasks change by day.</summary>
+    static List<object> DailyTasks()
+    {
+        int day = DateTime.Today.DayOfYear;
+        return new[] { 101 + day % 4, 201 + day % 2, 301, 401, 501 }.Select(id => (object)new { TaskID = id, CurrentValue = 0, HasClaimed = false }).ToList();
     }
 
     /// <summary>The sent friends who play the game: those bound to a player here.</summary>

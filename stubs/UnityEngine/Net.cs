@@ -25,7 +25,8 @@ namespace UnityEngine
         public byte[] bytes => _bytes;
         public string text => Encoding.UTF8.GetString(_bytes);
         public Texture2D texture { get { if (_tex == null) { _tex = new Texture2D(2, 2); _tex.LoadImage(_bytes); } return _tex; } }
-        public AssetBundle assetBundle => _bytes.Length > 0 ? AssetBundle.CreateFromMemoryImmediate(_bytes) : null;
+        AssetBundle _bundle;
+        public AssetBundle assetBundle => _bundle ??= _bytes.Length > 0 ? AssetBundle.CreateFromMemoryImmediate(_bytes) : null;
 
         public WWW(string url) : this(url, null, (Dictionary<string, string>)null) { }
         public WWW(string url, byte[] postData) : this(url, postData, (Dictionary<string, string>)null) { }
