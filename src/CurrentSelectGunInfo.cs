@@ -41,6 +41,9 @@ public class CurrentSelectGunInfo : MonoBehaviour
         gunName.text = type.ToString().Replace("_", " ");
         image.SetImageRegion(GunDataSettings.GetGunBigImageByID((int)type));
         greyImage.SetActive(!owned);
+        CurrentSelectGun light = GetComponent<CurrentSelectGun>();
+        light.type = type;
+        light.SetVisible(owned);
         coinsBuy.gameObject.SetActive(!owned);
         price.text = "" + GunDataSettings.GetGunData((int)type).GetPrice();
     }

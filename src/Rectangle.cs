@@ -18,10 +18,21 @@ public class Rectangle : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Tests the area as seen on screen: turned edge-on (90 degrees about x or y) it takes nothing.
+    /// </summary>
     public bool Contains(Vector2 world)
     {
         Vector3 c = transform.position;
-        Vector3 s = transform.lossyScale;
-        return Mathf.Abs(world.x - c.x) * 2 <= width * Mathf.Abs(s.x) && Mathf.Abs(world.y - c.y) * 2 <= height * Mathf.Abs(s.y);
+        Vector3 a = transform.TransformPoint(new Vector3(width / 2, 0, 0)) - c;
+        Vector3 b = transform.TransformPoint(new Vector3(0, height / 2, 0)) - c;
+        float det = a.x * b.y - a.y * b.x;
+        if (Mathf.Abs(det) <= 0.01f * a.magnitude * b.magnitude)
+        {
+            return false;
+        }
+        float dx = world.x - c.x;
+        float dy = world.y - c.y;
+        return Mathf.Abs(dx * b.y - dy * b.x) <= Mathf.Abs(det) && Mathf.Abs(a.x * dy - a.y * dx) <= Mathf.Abs(det);
     }
 }

@@ -7,12 +7,13 @@ using UnityEngine;
 /// </summary>
 public class TouchableObject : BaseMonoBehaviour
 {
-    /// <summary>
-    /// A click is an up inside the rectangle no farther than this from the down.
-    /// </summary>
-    private const float ClickDistance = 40f;
-
     public bool isTouchAble = true;
+
+    /// <summary>
+    /// A click is an up inside the rectangle no farther than this from the down (a swipe area
+    /// that reads the move in its click handler sets it larger).
+    /// </summary>
+    public float clickDistance = 40f;
 
     private Func<TouchWrapper, bool> _down;
     private Action<TouchWrapper> _move;
@@ -84,7 +85,7 @@ public class TouchableObject : BaseMonoBehaviour
         {
             _up(w);
         }
-        if (_click != null && isTouchAble && rectangle.Contains(w.position) && Vector2.Distance(w.position, w.downPosition) <= ClickDistance)
+        if (_click != null && isTouchAble && rectangle.Contains(w.position) && Vector2.Distance(w.position, w.downPosition) <= clickDistance)
         {
             _click(w);
         }
