@@ -57,7 +57,7 @@ public class FacebookManager : MonoBehaviour
 	
 	private void Awake ()
 	{
-		
+		DontDestroyOnLoad (gameObject);
 	}
 	
 	private void OnDestroy ()
@@ -211,6 +211,7 @@ public class FacebookManager : MonoBehaviour
 		
 						NetworkCenter.InitialGameData (delegate() {
 							Log.Normal("=========facebook =========GetBattleCompanionFriends");
+							GetPictures ();
 							if (OnFBLogon != null) {
 								OnFBLogon();
 							}
@@ -229,6 +230,7 @@ public class FacebookManager : MonoBehaviour
 					NetworkCenter.Login (delegate() {
 						GetFBInfo (delegate() {
 							NetworkCenter.InitialGameData (delegate() {
+								GetPictures ();
 								if(OnFBLogon != null)
 								{
 									OnFBLogon ();

@@ -49,9 +49,9 @@ public static class GameGlobal
     public static int FeedbackId = 0;
 
     /// <summary>
-    /// Facebook user id to game guid of the accounts this device has logged in with.
+    /// Facebook user id to game guid of the accounts this device has logged in with (kept in PlayerPrefs).
     /// </summary>
-    public static Dictionary<string, string> dictionaryFBtoGuid = new Dictionary<string, string>();
+    public static Dictionary<string, string> dictionaryFBtoGuid = LitJson.JsonMapper.ToObject<Dictionary<string, string>>(PlayerPrefs.GetString("FBtoGuid", "{}"));
 
     /// <summary>
     /// The device's game account id, kept in PlayerPrefs; made on first use.
@@ -101,7 +101,7 @@ public static class GameGlobal
     }
 
     /// <summary>
-    /// Clears the battle counters, uses one of today's raid chances for a reward mission and
+    /// Clears the battle counters (the daily tasks' too), uses one of today's raid chances for a reward mission and
     /// loads the battle scene for currentTaskID.
     /// </summary>
     public static void BeginNewBattle()
@@ -112,6 +112,7 @@ public static class GameGlobal
         giftBoxAmount = 0;
         specialResourceAmount = 0;
         giftCoinAmount = 0;
+        NoticeAndActivityData.ResetTaskData();
         GameFlag.duringRevive = false;
         GameFlag.hasRevivedByShare = false;
         if (currentSeries == MissionSeriesType.Reward_Mission)

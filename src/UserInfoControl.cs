@@ -20,6 +20,10 @@ public class UserInfoControl : MonoBehaviour {
     void Awake() {
     }
 
+    void Update() {
+        ChangePhoto();
+    }
+
 	void OnDestroy(){
     }
     private void ShowBindWindow() {
