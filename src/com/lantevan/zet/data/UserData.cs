@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace com.lantevan.zet.data
 {
     /// <summary>
@@ -11,5 +13,9 @@ namespace com.lantevan.zet.data
         public int Battles { get; set; }
         public int Wins { get; set; }
         public int Kills { get; set; }
+        /// <summary>
+        /// Today's daily tasks, one a TaskType in type order.
+        /// </summary>
+        public List<DailyTask> DailyTasks { get; set; }
     }
 }
