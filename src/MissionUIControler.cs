@@ -12,6 +12,7 @@ public class MissionUIControler
 		if (TutorialsControler.GetCurrentStep() == 3)
 		{
 			GameGlobal.currentTaskID = MissionData.GetMissionID(GameGlobal.currentRegion, 4);
+			series = MissionSeriesType.Reward_Mission;
 		}
 		else
 		{
