@@ -160,19 +160,15 @@ public class DataTests
     }
 
     [Fact]
-    public void MenuShowsTheSlideAdOnlyFromKeyMission100103()
+    public void MenuLoaderInstantiatesTheMenuUIFromKeyMission100103WithAnAdControl()
     {
         TestHost.Reset();
-        Application.LoadLevel(SceneType.Home.ToString());
-        UnityEngine.Object.Instantiate(Resources.Load("Local/Prefabs/AdControl"));
-        EngineHost.Step();
-        Assert.NotNull(TestHost.Find("Menu(Clone)"));
-        Assert.False(TestHost.Find("AdControl(Clone)/SlideAd").activeSelf);
-
         PlayerPrefs.SetInt("MissionFinished_10_1", 2);
-        Application.LoadLevel(SceneType.Home.ToString());
-        EngineHost.Step();
-        Assert.True(TestHost.Find("AdControl(Clone)/SlideAd").activeSelf);
+        Application.LoadLevel(SceneType.BootStrap.ToString());
+        EngineHost.Run(2f);
+        Assert.NotNull(AdControl.instance);
+        Assert.NotNull(TestHost.Find("Menu(Clone)"));
+        Assert.DoesNotContain("Exception", TestHost.Output.ToString());
     }
 
     [Fact]

@@ -18,7 +18,15 @@ namespace UnityEngine
         {
             for (var t = 0f; t < seconds - 1e-4f; t += 1f / 30) Step();
         }
-        public static void Reset() { Engine.Reset(); QuitRequested = false; }
+        public static void Reset() { Engine.Reset(); QuitRequested = false; AndroidJavaObject.Answers.Clear(); }
+        /// <summary>The device's answer to a Java method from now on (e.g. "isHeld", true).</summary>
+        public static void JavaAnswer(string method, object value) => AndroidJavaObject.Answers[method] = value;
+        /// <summary>The device calls a listener the game handed to Java (the last one of that interface).</summary>
+        public static void JavaCallback(string javaInterface, string method, params object[] args)
+        {
+            Output("[Android] callback " + javaInterface + "." + method);
+            AndroidJavaObject.Proxies.FindLast(p => p.javaInterface == javaInterface).Invoke(method, args);
+        }
         public static void Touch(Vector2 screenPosition, TouchPhase phase) => Input.Queue(screenPosition, phase);
         public static void PressKey(KeyCode key) => Input.QueueKey(key);
     }
