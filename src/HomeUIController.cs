@@ -32,7 +32,11 @@ public class HomeUIController : MonoBehaviour
         MissionUIControler.delegateOnMissionSelected += missionUI.SelectMission;
         missionButton.SetClickEvent(() => ShowMissionUI());
         weaponButton.SetClickEvent(() => ShowWeaponUI(true));
-        shopButton.SetClickEvent(() => ShopWindowView.GetInstance().Show());
+        shopButton.SetClickEvent(() =>
+        {
+            ShopWindowView.GetInstance().Show();
+            SetBackVisiable(true);
+        });
         weaponUI.Init();
     }
 
@@ -87,7 +91,7 @@ public class HomeUIController : MonoBehaviour
     }
 
     /// <summary>
-    /// Back button: outside the Home scene it loads the home page, inside it returns to it.
+    /// Back button: outside the Home scene it loads the home page, inside it closes the shop and returns to it.
     /// </summary>
     public static void Back()
     {
@@ -98,6 +102,10 @@ public class HomeUIController : MonoBehaviour
         }
         else
         {
+            if (ShopWindowView.isActive)
+            {
+                ShopWindowView.GetInstance().Hide();
+            }
             ShowHome();
         }
     }

@@ -13,7 +13,7 @@ public class IAPHelper
 {
     const string publicKey = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 
-    static string ssUri = Environment.GetEnvironmentVariable("IAP_VERIFY_URL") ?? "http://iap-verify.example:8181/";
+    static string ssUri { get { return Environment.GetEnvironmentVariable("IAP_VERIFY_URL") ?? "http://iap-verify.example:8181/"; } }
 
     private static int _payIndex;
     private static bool _isSetup = false;
@@ -132,7 +132,7 @@ public class IAPHelper
         yield return www;
         JSONObject obj = new JSONObject(www.text, -2, false, false);
         Debug.LogError("iap purchase : " + www.text);
-        if (obj.GetField("result"))
+        if (obj.GetField("result") && obj.GetField("result").b)
         {
             AndroidIab.ConsumeAsync(purchase, (pur, consumeResult) => {
                 Debug.Log(consumeResult);
