@@ -249,7 +249,17 @@ public static class Program
         {
             ParameterInfo[] ps = method.GetParameters();
             object[] values = ps.Select((p, i) => rest(p) ? args.Skip(i).Select(a => Convert(a, typeof(object))).ToArray() : i < args.Length ? Convert(args[i], p.ParameterType) : Type.Missing).ToArray();
-            _last = method is ConstructorInfo c ? c.Invoke(values) : method.Invoke(target, values);
+            object result = method is ConstructorInfo c ? c.Invoke(values) : method.Invoke(target, values);
+            if (method is ConstructorInfo || ((MethodInfo)method).ReturnType != typeof(void))
+            {
+                _last = result;
+            }
+            else
+            {
+                Console.WriteLine("=> (nothing)");
+                EngineHost.Step();
+                return;
+            }
         }
         else
         {

@@ -14,6 +14,11 @@ public class TopBarView : SingletonMonoBehaviour<TopBarView>
     public SettingController settingController;
     public GameObject starterPackButton;
 
+    void Start()
+    {
+        levelText.text = UserInformation.level.ToString();
+    }
+
     void Update()
     {
         coinsText.text = UserInformation.coins.ToString();
