@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Text;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -12,39 +7,13 @@ public class FinishTests
 {
     const string UI = "Battle(Clone)/GameFinish/";
     static readonly List<string> Received = new List<string>();
-    static readonly string Url = StartServer();
 
-    /// <summary>Loopback game server: answers gamedata with today's tasks, anything else Ok.</summary>
-    static string StartServer()
-    {
-        string url = "http://127.0.0.1:" + new System.Random().Next(20000, 60000) + "/";
-        var listener = new HttpListener();
-        listener.Prefixes.Add(url);
-        listener.Start();
-        new Thread(() =>
-        {
-            while (true)
-            {
-                HttpListenerContext c = listener.GetContext();
-                string path = c.Request.Url.AbsolutePath;
-                lock (Received) { Received.Add(path + " " + new StreamReader(c.Request.InputStream).ReadToEnd()); }
-                byte[] b = Encoding.UTF8.GetBytes(path == "/gamedata" ? "{\"NickName\":\"p\",\"DailyTasks\":[" + Tasks(101, 201, 301, 401, 501) + "]}" : "{\"Ok\":true}");
-                c.Response.OutputStream.Write(b, 0, b.Length);
-                c.Response.Close();
-            }
-        }) { IsBackground = true }.Start();
-        return url;
-    }
+    static readonly string Url = TestHost.Serve((path, body) => path == "/gamedata"
+        ? "{\"NickName\":\"p\",\"DailyTasks\":[" + Tasks(101, 201, 301, 401, 501) + "]}" : "{\"Ok\":true}", Received);
 
     static string Tasks(params int[] ids) => string.Join(",", Array.ConvertAll(ids, id => "{\"TaskID\":" + id + ",\"CurrentValue\":0,\"HasClaimed\":false}"));
 
     static void SetTasks(params int[] ids) => NoticeAndActivityData.dailyTaskList = LitJson.JsonMapper.ToObject<List<DailyTask>>("[" + Tasks(ids) + "]");
-
-    static void Until(Func<bool> done)
-    {
-        var sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 5000) { EngineHost.Step(); Thread.Sleep(2); }
-    }
 
     static void Battle(int taskId, int shots, int misses, int combo)
     {
@@ -68,7 +37,7 @@ public class FinishTests
     {
         Battle(100401, 160, 40, 30);
         NetworkCenter.InitialGameData(null, false);
-        Until(() => NoticeAndActivityData.dailyTaskList.Count == 5);
+        TestHost.Until(() => NoticeAndActivityData.dailyTaskList.Count == 5);
         NoticeAndActivityData.killZombieTotalAmount = 50;
         GameGlobal.killZombieAmount = 50;
         int coins = UserInformation.coins;
@@ -83,7 +52,7 @@ public class FinishTests
         Assert.Equal("1000", Text("WindowBg/TaskWrapper/Coins"));
         Assert.Equal("1050", Text("WindowBg/CoinsWrapper/Total"));
         Assert.Equal(new[] { 50, 0, 1 }, NoticeAndActivityData.dailyTaskList.GetRange(0, 3).ConvertAll(t => t.CurrentValue));
-        Until(() => { lock (Received) { return Received.Exists(r => r.Contains("\"TaskId\":100401")); } });
+        TestHost.Until(() => { lock (Received) { return Received.Exists(r => r.Contains("\"TaskId\":100401")); } });
         lock (Received) { Assert.Contains(Received, r => r.StartsWith("/battle") && r.Contains("\"HitRate\":75") && r.Contains("\"CheckSum\":155")); }
         TestHost.Tap(UI + "NextButton");
         EngineHost.Run(1f);

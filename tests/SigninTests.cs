@@ -1,46 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Text;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
 public class SigninTests
 {
     static readonly List<string> Received = new List<string>();
-    static readonly string Url = StartServer();
-
-    static string StartServer()
-    {
-        string url = "http://127.0.0.1:" + new System.Random().Next(20000, 60000) + "/";
-        var listener = new HttpListener();
-        listener.Prefixes.Add(url);
-        listener.Start();
-        new Thread(() =>
-        {
-            while (true)
-            {
-                HttpListenerContext c = listener.GetContext();
-                string path = c.Request.Url.AbsolutePath, body = new StreamReader(c.Request.InputStream).ReadToEnd();
-                lock (Received) { Received.Add(path + " " + body); }
-                string guid = LitJson.JsonMapper.ToObject(body)["Guid"].ToString();
-                byte[] b = Encoding.UTF8.GetBytes(path == "/login" ? "{\"Guid\":\"" + guid + "\",\"UserId\":7}"
-                    : path == "/gamedata" ? "{\"NickName\":\"p\",\"DailyTasks\":[]}" : "{\"Ok\":true,\"Friends\":[]}");
-                c.Response.OutputStream.Write(b, 0, b.Length);
-                c.Response.Close();
-            }
-        }) { IsBackground = true }.Start();
-        return url;
-    }
-
-    static void Until(Func<bool> done)
-    {
-        var sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 5000) { EngineHost.Step(); Thread.Sleep(2); }
-    }
+    static readonly string Url = TestHost.Serve((path, body) => path == "/login"
+        ? "{\"Guid\":\"" + LitJson.JsonMapper.ToObject(body)["Guid"] + "\",\"UserId\":7}"
+        : path == "/gamedata" ? "{\"NickName\":\"p\",\"DailyTasks\":[]}" : "{\"Ok\":true,\"Friends\":[]}", Received);
 
     static void Home()
     {
@@ -82,7 +51,7 @@ public class SigninTests
         EngineHost.Run(0.5f);
 
         TestHost.Tap(w + "FacebookDisconnect");
-        Until(() => NetWorkData.facebookLogin == 1 && NetWorkData.FBImage != null);
+        TestHost.Until(() => NetWorkData.facebookLogin == 1 && NetWorkData.FBImage != null);
         EngineHost.Step();
         string guid = GameGlobal.Guid;
         Assert.Contains(Received, r => r.StartsWith("/bind") && r.Contains("\"FbIDs\":[\"1002\",\"1003\"]") && r.Contains(guid));
@@ -99,7 +68,7 @@ public class SigninTests
         TestHost.Tap(w + "FacebookDisconnect");
         Assert.Equal(StaticData.textSettings.CHANGE_FB, TestHost.Find("ConfirmWindow(Clone)/Text").GetComponent<NativeTextSprite>().text);
         TestHost.Tap("ConfirmWindow(Clone)/YesButton");
-        Until(() => NetWorkData.facebookLogin == 1);
+        TestHost.Until(() => NetWorkData.facebookLogin == 1);
         Environment.SetEnvironmentVariable("FB_USER_ID", null);
         Assert.NotEqual(guid, GameGlobal.Guid);
         Assert.Equal(GameGlobal.Guid, GameGlobal.dictionaryFBtoGuid["1002"]);

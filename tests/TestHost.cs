@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -57,5 +62,40 @@ public static class TestHost
         Vector3 world = Find(path).transform.position;
         Touch(world, TouchPhase.Began);
         Touch(world, TouchPhase.Ended);
+    }
+
+    /// <summary>
+    /// A loopback game server: answers each request with answer(path, body) and adds
+    /// "path body" to received.
+    /// </summary>
+    public static string Serve(Func<string, string, string> answer, List<string> received)
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
+        var listener = new HttpListener();
+        listener.Prefixes.Add(url);
+        listener.Start();
+        new Thread(() =>
+        {
+            while (true)
+            {
+                HttpListenerContext c = listener.GetContext();
+                string path = c.Request.Url.AbsolutePath, body = new StreamReader(c.Request.InputStream).ReadToEnd();
+                lock (received) { received.Add(path + " " + body); }
+                c.Response.Close(Encoding.UTF8.GetBytes(answer(path, body)), false);
+            }
+        }) { IsBackground = true }.Start();
+        return url;
+    }
+
+    /// <summary>
+    /// Runs frames until done (an answer from a server), five seconds at most.
+    /// </summary>
+    public static void Until(Func<bool> done)
+    {
+        var sw = Stopwatch.StartNew();
+        while (!done() && sw.ElapsedMilliseconds < 5000) { EngineHost.Step(); Thread.Sleep(2); }
     }
 }
