@@ -19,6 +19,10 @@ public class KeyMissionIconView : MonoBehaviour
     public void SetState(bool selected)
     {
         _selected = selected;
+        if (!selected)
+        {
+            zombie.transform.localScale = Vector3.one;
+        }
     }
 
     void Update()

@@ -23,19 +23,6 @@ public class Sprite : BaseMonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The Rectangle's size when there is one, else the region's.
-    /// </summary>
-    public float width
-    {
-        get { return rectangle != null ? rectangle.width : region.width; }
-    }
-
-    public float height
-    {
-        get { return rectangle != null ? rectangle.height : region.height; }
-    }
-
     public void SetImageRegion(TextureRegion imageRegion)
     {
         region = imageRegion;

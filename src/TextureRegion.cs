@@ -11,14 +11,12 @@ public class TextureRegion : ScriptableObject
     public Texture2D texture;
     public Shader[] shaders;
     public float width;
-    public float height;
 
     public void Init(Texture2D tex, params Shader[] regionShaders)
     {
         texture = tex;
         shaders = regionShaders;
         width = tex.width;
-        height = tex.height;
     }
 
     /// <summary>

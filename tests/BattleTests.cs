@@ -12,7 +12,6 @@ public class BattleTests
         TestHost.Reset();
         Application.LoadLevel(SceneType.BootStrap.ToString());
         EngineHost.Run(1f);
-        UserInformation.GetDefaultUserData();
         TutorialsControler.SetStep(tutorialStep);
         Application.LoadLevel(SceneType.Battle.ToString());
         EngineHost.Run(0.2f);

@@ -6,7 +6,6 @@ public class CalendarTests
     private static void BootHome()
     {
         TestHost.Reset();
-        UserInformation.GetDefaultUserData();
         UserInformation.hasGetBonus = true;
         Application.LoadLevel(SceneType.BootStrap.ToString());
         EngineHost.Run(1f);

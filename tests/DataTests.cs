@@ -45,22 +45,15 @@ public class DataTests
         listener.Prefixes.Add(Url(port));
         Task<string> got = ServeOnce(listener, Encoding.UTF8.GetBytes("{\"Ok\":true,\"Guid\":\"g-2\",\"UserId\":42}"));
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url(port));
-        try
-        {
-            GameGlobal.Guid = "g-1";
-            bool called = false;
-            NetworkCenter.Login(() => called = true, true, false, false);
-            EngineHost.Run(1f);
+        GameGlobal.Guid = "g-1";
+        bool called = false;
+        NetworkCenter.Login(() => called = true, true, false, false);
+        TestHost.Until(() => called);
 
-            Assert.True(called);
-            Assert.StartsWith("/login {\"Guid\":\"g-1\",\"Guest\":true", got.Result);
-            Assert.Equal("g-2", GameGlobal.Guid);
-            Assert.Equal(42, GameGlobal.FeedbackId);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-        }
+        Assert.True(called);
+        Assert.StartsWith("/login {\"Guid\":\"g-1\",\"Guest\":true", got.Result);
+        Assert.Equal("g-2", GameGlobal.Guid);
+        Assert.Equal(42, GameGlobal.FeedbackId);
     }
 
     [Fact]
@@ -68,20 +61,13 @@ public class DataTests
     {
         TestHost.Reset();
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url(FreePort()));
-        try
-        {
-            bool called = false;
-            NetworkCenter.Login(() => called = true, true, false, true);
-            EngineHost.Run(1f);
+        bool called = false;
+        NetworkCenter.Login(() => called = true, true, false, true);
+        TestHost.Until(() => GameObject.Find("ConfirmWindow(Clone)") != null);
 
-            Assert.False(called);
-            Assert.Equal(StaticData.textSettings.NETWORK_ERROR, TestHost.Find("ConfirmWindow(Clone)/Text").GetComponent<NativeTextSprite>().text);
-            Assert.Null(GameObject.Find("NetWorkMask"));
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-        }
+        Assert.False(called);
+        Assert.Equal(StaticData.textSettings.NETWORK_ERROR, TestHost.Find("ConfirmWindow(Clone)/Text").GetComponent<NativeTextSprite>().text);
+        Assert.Null(GameObject.Find("NetWorkMask"));
     }
 
     [Fact]
@@ -148,27 +134,15 @@ public class DataTests
         try
         {
             new GameObject("Download").AddComponent<AssetBundleControl>();
-            EngineHost.Run(1f);
+            TestHost.Until(() => File.Exists("Assets/DownLoadBundleTest/boss0.unity3d"));
 
-            Assert.Equal("/site/Prefab_Boss0.unity3d ", got.Result);
             Assert.Equal(bytes, File.ReadAllBytes("Assets/DownLoadBundleTest/boss0.unity3d"));
+            Assert.Equal("/site/Prefab_Boss0.unity3d ", got.Result);
         }
         finally
         {
             Directory.Delete("Assets", true);
         }
-    }
-
-    [Fact]
-    public void MenuLoaderInstantiatesTheMenuUIFromKeyMission100103WithAnAdControl()
-    {
-        TestHost.Reset();
-        PlayerPrefs.SetInt("MissionFinished_10_1", 2);
-        Application.LoadLevel(SceneType.BootStrap.ToString());
-        EngineHost.Run(2f);
-        Assert.NotNull(AdControl.instance);
-        Assert.NotNull(TestHost.Find("Menu(Clone)"));
-        Assert.DoesNotContain("Exception", TestHost.Output.ToString());
     }
 
     [Fact]

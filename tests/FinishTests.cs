@@ -36,6 +36,7 @@ public class FinishTests
     public void WinShowsRewardsUpdatesTasksReportsAndNextGoesToMissions()
     {
         Battle(100401, 160, 40, 30);
+        NoticeAndActivityData.dailyTaskList = new List<DailyTask>(); // static: earlier tests leave five
         NetworkCenter.InitialGameData(null, false);
         TestHost.Until(() => NoticeAndActivityData.dailyTaskList.Count == 5);
         NoticeAndActivityData.killZombieTotalAmount = 50;
@@ -52,13 +53,13 @@ public class FinishTests
         Assert.Equal("1000", Text("WindowBg/TaskWrapper/Coins"));
         Assert.Equal("1050", Text("WindowBg/CoinsWrapper/Total"));
         Assert.Equal(new[] { 50, 0, 1 }, NoticeAndActivityData.dailyTaskList.GetRange(0, 3).ConvertAll(t => t.CurrentValue));
-        TestHost.Until(() => { lock (Received) { return Received.Exists(r => r.Contains("\"TaskId\":100401")); } });
-        lock (Received) { Assert.Contains(Received, r => r.StartsWith("/battle") && r.Contains("\"HitRate\":75") && r.Contains("\"CheckSum\":155")); }
+        Predicate<string> report = r => r.StartsWith("/battle") && r.Contains("\"Win\":true") && r.Contains("\"HitRate\":75") && r.Contains("\"CheckSum\":155");
+        TestHost.Until(() => { lock (Received) { return Received.Exists(report); } });
+        lock (Received) { Assert.Contains(Received, report); }
         TestHost.Tap(UI + "NextButton");
         EngineHost.Run(1f);
         Assert.Equal(SceneType.Home, LoadingView.currentScene);
         Assert.Equal(UIViewState.Mission, HomeUIController.homeState);
-        HomeUIController.homeState = UIViewState.Home; // static: the next test's Home starts on its home page
     }
 
     [Theory]

@@ -3,16 +3,14 @@ using UnityEngine;
 using Xunit;
 using static MissionSeriesType;
 
-public class MissionTests : System.IDisposable
+public class MissionTests
 {
     const string UI = "Menu(Clone)/MissionUI/", Key = "MapList/Content/MissionMap(Clone)/Key";
 
     static MissionUIView Open(int step, params (string key, int n)[] finished)
     {
         TestHost.Reset();
-        UserInformation.GetDefaultUserData();
         UserInformation.hasGetBonus = true;
-        HomeUIController.homeState = UIViewState.Home;
         GameGlobal.currentTaskID = 100101;
         foreach (var f in finished) PlayerPrefs.SetInt("MissionFinished_" + f.key, f.n);
         TutorialsControler.SetStep(step);
@@ -22,8 +20,6 @@ public class MissionTests : System.IDisposable
         EngineHost.Run(0.2f);
         return TestHost.Find(UI).GetComponent<MissionUIView>();
     }
-
-    public void Dispose() => HomeUIController.homeState = UIViewState.Home;
 
     static void Sel(MissionSeriesType s) => MissionUIControler.SelectMissionBySeries(s);
 

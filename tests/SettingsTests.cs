@@ -13,12 +13,9 @@ using Xunit;
 
 public class SettingsTests
 {
-    // Earlier tests may leave the back key or touches off.
     private static SettingWindow Open()
     {
         TestHost.Reset();
-        GameGlobal.isBackEnable = true;
-        TouchManager.SetAllTouchAble(true);
         SettingWindow window = SettingWindow.GetInstance();
         window.Show();
         return window;

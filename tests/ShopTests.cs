@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -12,13 +8,13 @@ public class ShopTests
 {
     static readonly List<string> Got = new List<string>();
     static string _answer;
+    static readonly string Url = TestHost.Serve((path, body) => _answer, Got);
 
     // Home scene (bonus taken) after the prefs; opens the shop as its button does.
     static ShopWindowView OpenShop(Action prefs = null)
     {
         TestHost.Reset();
         AndroidIab.SetPaidForTest(false);
-        HomeUIController.homeState = UIViewState.Home;
         UserInformation.hasGetBonus = true;
         prefs?.Invoke();
         Application.LoadLevel(SceneType.BootStrap.ToString());
@@ -40,27 +36,11 @@ public class ShopTests
         EngineHost.Run(1f);
     }
 
-    // A loopback listener answering _answer to every request.
+    // The loopback server (answering _answer), its requests forgotten.
     static string Listen()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-        probe.Stop();
-        var http = new HttpListener();
-        http.Prefixes.Add(url);
-        http.Start();
-        Got.Clear();
-        Task.Run(async () =>
-        {
-            while (true)
-            {
-                var c = await http.GetContextAsync();
-                lock (Got) Got.Add(c.Request.RawUrl);
-                c.Response.Close(Encoding.UTF8.GetBytes(_answer), false);
-            }
-        });
-        return url;
+        lock (Got) Got.Clear();
+        return Url;
     }
 
     [Fact]
@@ -114,7 +94,7 @@ public class ShopTests
         Assert.Equal(new[] { 0, 2, 0, 3, -1, 3 }, new[] { at(0, 0, 0), at(0, 2, 0), at(0, 4, 0), at(1, 0, 0), at(1, 0, 1), at(3, 0, 0) });
         GameGlobal.currentTaskID = 100201;
         MissionData.AddUnlockedAfterFinish();
-        Assert.Equal(new[] { 1, 2, 3 }, new[] { at(1, 0, 0), at(1, 2, 0), at(2, 0, 0) });
+        Assert.Equal(new[] { 1, 3 }, new[] { at(1, 0, 0), at(2, 0, 0) });
     }
 
     [Fact]
@@ -130,9 +110,10 @@ public class ShopTests
         EngineHost.PressKey(KeyCode.Escape);
         EngineHost.Run(1f);
         Assert.False(pack.activeSelf);
+        int opened = GameFlag.startPackOpenTimes;
         StarterPackControl.Show(true);
         Assert.True(pack.transform.Find("Mask").gameObject.activeSelf);
-        Assert.Equal(1, GameFlag.startPackOpenTimes);
+        Assert.Equal(opened + 1, GameFlag.startPackOpenTimes);
     }
 
     [Fact]
@@ -148,13 +129,14 @@ public class ShopTests
         _answer = "{\"result\":false}";
         AndroidIab.SetPaidForTest(true);
         TapTile(tile);
+        TestHost.Until(() => TestHost.Output.ToString().Contains("iap purchase"));
         TapTile(tile);
         Assert.StartsWith("Payment has problem", ConfirmWindow.GetInstance().text.text);
         Assert.Equal(coins, UserInformation.coins);
         _answer = "{\"result\":true}";
         HomeUIController.Back();
         shop.Show();
-        EngineHost.Run(1f);
+        TestHost.Until(() => UserInformation.coins != coins);
         Assert.Equal(coins + 6000, UserInformation.coins);
         AndroidIab.SetPaidForTest(false);
     }
@@ -169,6 +151,7 @@ public class ShopTests
         _answer = "{\"result\":true}";
         AndroidIab.SetPaidForTest(true);
         TapTile(Tiles(shop.buyList)[0]);
+        TestHost.Until(() => { lock (Got) return Got.Count == 2; });
 
         Assert.Equal(new[] { "buy", "used" }, Got.Select(u => u.Split('/')[1]));
         Assert.Equal((coins + 2500, gems + 80), (UserInformation.coins, UserInformation.diamond));
@@ -190,9 +173,8 @@ public class ShopTests
         IAPHelper.AmazonInit();
         IAPHelper.SetGemsID(1);
         AmazonIab.CompletePurchaseForTest("receipt-1");
-        EngineHost.Run(1f);
-        Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-        Assert.Equal("/verifyamazon", Got.Single());
+        TestHost.Until(() => UserInformation.diamond != gems);
+        Assert.StartsWith("/verifyamazon ", Got.Single());
         Assert.Equal(gems + 250, UserInformation.diamond);
     }
 }

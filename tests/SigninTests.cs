@@ -34,12 +34,12 @@ public class SigninTests
         Directory.CreateDirectory(graph);
         File.WriteAllText(Path.Combine(graph, "me.json"), "{\"name\":\"Ann Lee\"}");
         File.WriteAllText(Path.Combine(graph, "me_friends.json"), "{\"data\":[{\"id\":\"1002\",\"name\":\"B\",\"picture\":{\"data\":{\"url\":\"u\"}}},{\"id\":\"1003\",\"name\":\"C\",\"picture\":{\"data\":{\"url\":\"u\"}}}]}");
-        Environment.SetEnvironmentVariable("FB_GRAPH_DIR", graph);
-        Environment.SetEnvironmentVariable("FB_USER_ID", "1001");
         GameGlobal.dictionaryFBtoGuid.Clear();
         NetWorkData.facebookLogin = 0;
         NetWorkData.FBImage = null;
         Home();
+        Environment.SetEnvironmentVariable("FB_GRAPH_DIR", graph);
+        Environment.SetEnvironmentVariable("FB_USER_ID", "1001");
         string cache = Path.Combine(Application.persistentDataPath, "Cache/Facebook");
         Directory.CreateDirectory(cache);
         foreach (string id in new[] { "1001", "1002" })
@@ -69,7 +69,6 @@ public class SigninTests
         Assert.Equal(StaticData.textSettings.CHANGE_FB, TestHost.Find("ConfirmWindow(Clone)/Text").GetComponent<NativeTextSprite>().text);
         TestHost.Tap("ConfirmWindow(Clone)/YesButton");
         TestHost.Until(() => NetWorkData.facebookLogin == 1);
-        Environment.SetEnvironmentVariable("FB_USER_ID", null);
         Assert.NotEqual(guid, GameGlobal.Guid);
         Assert.Equal(GameGlobal.Guid, GameGlobal.dictionaryFBtoGuid["1002"]);
         Assert.Equal("1002", FacebookManager.instance.facebookId);
@@ -79,7 +78,6 @@ public class SigninTests
     public void FailedLoginSaysConnectErrorOnlyOnTheLogoScene()
     {
         Home();
-        Environment.SetEnvironmentVariable("FB_USER_ID", null);
         int fallback = 0;
         FacebookManager.instance.delegateFBLogonField += () => fallback++;
         FacebookManager.instance.FBLogin(null);

@@ -28,6 +28,11 @@ public static class TestHost
         UserInformation.GetDefaultUserData();
         TouchManager.SetAllTouchAble(true);
         GameGlobal.isBackEnable = true;
+        HomeUIController.homeState = UIViewState.Home;
+        foreach (string v in new[] { "GAME_SERVER_URL", "IAP_VERIFY_URL", "FB_USER_ID", "FB_GRAPH_DIR", "SMTP_HOST", "SMTP_PORT" })
+        {
+            Environment.SetEnvironmentVariable(v, null);
+        }
         Output.Clear();
         EngineHost.Output = line => Output.AppendLine(line);
         EngineHost.SceneBuilder = level =>

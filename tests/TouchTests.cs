@@ -30,7 +30,6 @@ public class TouchTests
     public void FrontMostTakesTheTouchAndPassesItOnOnlyWhenDownSaysFalse()
     {
         TestHost.Reset();
-        TouchManager.SetAllTouchAble(true);
         Make("back", 0);
         TouchableObject front = Make("front", -1);
         Assert.Equal("front down,front up,front click", Tap());
@@ -42,16 +41,13 @@ public class TouchTests
         Assert.Equal("back down,back up,back click", Tap());
 
         TouchManager.SetAllTouchAble(false);
-        string blocked = Tap();
-        TouchManager.SetAllTouchAble(true);
-        Assert.Equal("", blocked);
+        Assert.Equal("", Tap());
     }
 
     [Fact]
     public void DragIsNoClickAndMovesGoToTheObjectThatTookTheDown()
     {
         TestHost.Reset();
-        TouchManager.SetAllTouchAble(true);
         TouchableObject o = Make("o", 0);
         var moves = new List<Vector2>();
         o.SetMoveEvent(w => moves.Add(w.deltaPosition));

@@ -10,7 +10,6 @@ public class WeaponTests
     private static void OpenWeapons()
     {
         TestHost.Reset();
-        UserInformation.GetDefaultUserData();
         UserInformation.hasGetBonus = true;
         Application.LoadLevel(SceneType.BootStrap.ToString());
         EngineHost.Run(1f);

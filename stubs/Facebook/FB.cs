@@ -21,14 +21,12 @@ namespace Facebook
 
 public class FBResult
 {
-    public FBResult(string text, string error = null)
+    public FBResult(string text)
     {
         Text = text;
-        Error = error;
     }
 
     public string Text { get; private set; }
-    public string Error { get; private set; }
     /// <summary>Graph answers here are text only, so there is never a picture.</summary>
     public Texture2D Texture { get { return null; } }
 }
@@ -59,7 +57,7 @@ public static class FB
         IsLoggedIn = !string.IsNullOrEmpty(id);
         UserId = IsLoggedIn ? id : "";
         Answer(callback, IsLoggedIn ? new FBResult("{\"is_logged_in\":true,\"user_id\":\"" + id + "\"}")
-            : new FBResult("{\"is_logged_in\":false}", "login cancelled"));
+            : new FBResult("{\"is_logged_in\":false}"));
     }
 
     public static void Logout()
@@ -114,7 +112,7 @@ public static class FB
     {
         string name = query.Split('?')[0].Trim('/').Replace('/', '_') + ".json";
         string path = Path.Combine(Environment.GetEnvironmentVariable("FB_GRAPH_DIR") ?? "fbgraph", name);
-        return File.Exists(path) ? new FBResult(File.ReadAllText(path)) : new FBResult("", "no graph file " + path);
+        return new FBResult(File.Exists(path) ? File.ReadAllText(path) : "");
     }
 
     static void Answer(FacebookDelegate callback, FBResult result)

@@ -13,12 +13,10 @@ namespace GAF.Core
     {
         public string sequence { get; private set; }
         public GAFWrapMode wrapMode { get; private set; }
-        public bool isPlaying { get; private set; }
 
         public void setSequence(string sequenceName, bool playImmediately = false)
         {
             sequence = sequenceName;
-            isPlaying = playImmediately;
         }
 
         public void setAnimationWrapMode(GAFWrapMode mode)

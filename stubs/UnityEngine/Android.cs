@@ -32,9 +32,7 @@ namespace UnityEngine
         public T Call<T>(string method, params object[] args) => Answer<T>(method, args);
         public void CallStatic(string method, params object[] args) => Answer<object>(method, args);
         public T CallStatic<T>(string method, params object[] args) => Answer<T>(method, args);
-        public T Get<T>(string field) => Answer<T>(field, null);
         public T GetStatic<T>(string field) => Answer<T>(field, null);
-        public void Set<T>(string field, T value) => Print(field + "=", new object[] { value });
         public void Dispose() { }
     }
 

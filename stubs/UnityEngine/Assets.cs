@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Resources, TextAsset, AssetBundle, Texture2D, Shader, Material, Renderer, Camera, AudioClip.
+// Stand-in for the Unity engine (UnityEngine): Resources, TextAsset, AssetBundle, Texture2D, Shader, Camera.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,8 +13,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> _cache = new Dictionary<string, Object>();
         internal static void Clear() => _cache.Clear();
         public static Object Load(string path) => Load(path, typeof(Object));
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        /// <summary>Prefab (.prefab), text (.txt/.bytes/...), image (.png) under EngineHost.ResourcesPath; blank placeholder textures and sounds.</summary>
+        /// <summary>Prefab (.prefab), text (.txt/.bytes/...), image (.png) under EngineHost.ResourcesPath; blank placeholder textures.</summary>
         public static Object Load(string path, Type type)
         {
             type ??= typeof(Object);
@@ -22,7 +21,6 @@ namespace UnityEngine
             {
                 o = Asset.Read(Path.Combine(EngineHost.ResourcesPath, path), path, p => File.Exists(p) ? File.ReadAllBytes(p) : null);
                 if (o == null && typeof(Texture).IsAssignableFrom(type)) o = new Texture2D(2, 2) { name = path };
-                if (o == null && type == typeof(AudioClip)) o = new AudioClip { name = path };
                 if (o != null) _cache[path] = o;
             }
             return Asset.As(o, type);
@@ -57,12 +55,9 @@ namespace UnityEngine
     {
         readonly byte[] _bytes;
         internal TextAsset(byte[] b) { _bytes = b; }
-        public byte[] bytes => _bytes;
         public string text => new StreamReader(new MemoryStream(_bytes), Encoding.UTF8, true).ReadToEnd();
         public override string ToString() { return text; }
     }
-
-    public class AssetBundleCreateRequest : AsyncOperation { public AssetBundle assetBundle { get; internal set; } }
 
     /// <summary>A folder or a zip of assets; Load(name) reads "&lt;name&gt;.txt|.bytes|.prefab|..." inside.</summary>
     public class AssetBundle : Object
@@ -72,7 +67,6 @@ namespace UnityEngine
         public static AssetBundle CreateFromFile(string path) =>
             Directory.Exists(path) ? new AssetBundle { _dir = path, name = path } : File.Exists(path) ? new AssetBundle { _zip = new ZipArchive(File.OpenRead(path)), name = path } : null;
         public static AssetBundle CreateFromMemoryImmediate(byte[] binary) => new AssetBundle { _zip = new ZipArchive(new MemoryStream(binary)) };
-        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) => new AssetBundleCreateRequest { assetBundle = CreateFromMemoryImmediate(binary), _done = true };
         byte[] Read(string p)
         {
             if (_dir != null) { p = Path.Combine(_dir, p); return File.Exists(p) ? File.ReadAllBytes(p) : null; }
@@ -83,27 +77,20 @@ namespace UnityEngine
             s.CopyTo(m);
             return m.ToArray();
         }
-        public Object Load(string name) => Load(name, typeof(Object));
         public Object Load(string name, Type type) => Asset.As(Asset.Read(name, name, Read), type ?? typeof(Object));
-        public T Load<T>(string name) where T : Object => Load(name, typeof(T)) as T;
-        public bool Contains(string name) => Load(name) != null;
         public void Unload(bool unloadAllLoadedObjects) { _zip?.Dispose(); _zip = null; _dir = null; }
     }
-
-    public enum TextureWrapMode { Repeat, Clamp }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public TextureWrapMode wrapMode;
     }
 
     /// <summary>Art is blank: a texture keeps only its size.</summary>
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public void Apply() { }
         static int BE(byte[] b, int o) => b[o] << 24 | b[o + 1] << 16 | b[o + 2] << 8 | b[o + 3];
         /// <summary>Takes the size of PNG data.</summary>
         public bool LoadImage(byte[] d)
@@ -142,54 +129,9 @@ namespace UnityEngine
         public static Shader Find(string name) { if (!_all.TryGetValue(name, out var s)) _all[name] = s = new Shader { name = name }; return s; }
     }
 
-    public class Material : Object
-    {
-        readonly Dictionary<string, object> _props = new Dictionary<string, object>();
-        public Shader shader;
-        public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
-        public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source._props) _props[kv.Key] = kv.Value; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public void SetColor(string n, Color c) => _props[n] = c;
-        public Color GetColor(string n) => _props.TryGetValue(n, out var v) ? (Color)v : Color.white;
-        public void SetTexture(string n, Texture t) => _props[n] = t;
-        public Texture GetTexture(string n) => _props.TryGetValue(n, out var v) ? (Texture)v : null;
-    }
-
-    public class Renderer : Component
-    {
-        public bool enabled = true;
-        public Material sharedMaterial;
-        [NonSerialized] bool _own;
-        /// <summary>Like Unity: the first read makes this renderer's own copy of the shared material.</summary>
-        public Material material
-        {
-            get { if (!_own && sharedMaterial != null) { sharedMaterial = new Material(sharedMaterial); _own = true; } return sharedMaterial; }
-            set { sharedMaterial = value; _own = true; }
-        }
-    }
-
-    /// <summary>Orthographic: the screen centre is the camera position, orthographicSize*2 units span Screen.height pixels.</summary>
+    /// <summary>Orthographic: orthographicSize*2 world units span the screen's height.</summary>
     public class Camera : Behaviour
     {
         public float orthographicSize = 320f;
-        public bool orthographic = true;
-        public static Camera main
-        {
-            get => Engine.FindAll(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled);
-        }
-        float Upp => orthographicSize * 2f / Screen.height;
-        public Vector3 ScreenToWorldPoint(Vector3 p)
-        {
-            var c = transform.position;
-            return new Vector3(c.x + (p.x - Screen.width / 2f) * Upp, c.y + (p.y - Screen.height / 2f) * Upp, c.z + p.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            var c = transform.position;
-            return new Vector3((p.x - c.x) / Upp + Screen.width / 2f, (p.y - c.y) / Upp + Screen.height / 2f, p.z - c.z);
-        }
     }
-
-    public class AudioClip : Object { }
 }

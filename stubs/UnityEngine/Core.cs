@@ -33,19 +33,15 @@ namespace UnityEngine
         public static Object Instantiate(Object original) => Engine.Instantiate(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null, null);
-        public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+        public static void Destroy(Object obj) => Engine.Destroy(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject._dontDestroy = true;
         }
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type);
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T)).Cast<T>().ToArray();
         public static Object[] FindSceneObjectsOfType(Type type) => Engine.FindAll(type);
         public static Object FindObjectOfType(Type type) => Engine.FindAll(type).FirstOrDefault();
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     }
 
     public sealed class GameObject : Object
@@ -54,7 +50,6 @@ namespace UnityEngine
         internal readonly Transform _tr;
         internal bool _self = true, _template, _dontDestroy, _dying;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool template)
         {
@@ -99,12 +94,8 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
 
-        public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.SendMessage(this, method, value, options, false);
-        public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.SendMessage(this, method, value, options, true);
+        public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.SendMessage(this, method, value, options);
 
-        public Renderer renderer => GetComponent<Renderer>();
-        public Camera camera => GetComponent<Camera>();
 
         /// <summary>By name among active objects, or by "root/child" path.</summary>
         public static GameObject Find(string name)
@@ -131,19 +122,11 @@ namespace UnityEngine
         public GameObject gameObject => _go;
         public Transform transform => _go?._tr;
         public override string name { get => _go.name; set => _go.name = value; }
-        public Component GetComponent(Type type) => _go.GetComponent(type);
         public T GetComponent<T>() => _go.GetComponent<T>();
-        public Component[] GetComponents(Type type) => _go.GetComponents(type);
-        public T[] GetComponents<T>() => _go.GetComponents<T>();
-        public Component GetComponentInChildren(Type type) => _go.GetComponentInChildren(type);
         public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>();
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => _go.GetComponentsInChildren(type, includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _go.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => _go.SendMessage(method, value, options);
-        public void SendMessage(string method, SendMessageOptions options) => _go.SendMessage(method, null, options);
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => _go.BroadcastMessage(method, value, options);
-        public Renderer renderer => _go.renderer;
-        public Camera camera => _go.camera;
+        /// <summary>The game's Camera2D hides this with its own.</summary>
+        public Camera camera => _go.GetComponent<Camera>();
     }
 
     public class Behaviour : Component
@@ -164,25 +147,15 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal bool _awoken, _started;
-        public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             var m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), methodName);
+            return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
         }
-        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c._method == methodName);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c._it == routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
-
-        public void Invoke(string methodName, float time) => Engine.Invokes.Add(new Engine.Inv { owner = this, method = methodName, at = Time.time + time });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Engine.Invokes.Add(new Engine.Inv { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
-        public void CancelInvoke() => Engine.Invokes.RemoveAll(i => i.owner == (object)this);
-        public void CancelInvoke(string methodName) => Engine.Invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
     }
 
     public class ScriptableObject : Object
@@ -198,7 +171,7 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 _lp, _ls = Vector3.one;
         internal Quaternion _lr = Quaternion.identity;
@@ -206,7 +179,6 @@ namespace UnityEngine
         internal readonly List<Transform> _children = new List<Transform>();
 
         public Vector3 localPosition { get => _lp; set => _lp = value; }
-        public Quaternion localRotation { get => _lr; set => _lr = value; }
         public Vector3 localScale { get => _ls; set => _ls = value; }
         public Vector3 localEulerAngles { get => _lr.eulerAngles; set => _lr = Quaternion.Euler(value); }
         public Vector3 position { get => _parent == null ? _lp : _parent.TransformPoint(_lp); set => _lp = _parent == null ? value : _parent.InverseTransformPoint(value); }
@@ -227,8 +199,9 @@ namespace UnityEngine
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-        public Transform parent { get => _parent; set => SetParent(value, true); }
-        public void SetParent(Transform p, bool worldPositionStays = true)
+        /// <summary>Setting it keeps the world position, rotation and scale.</summary>
+        public Transform parent { get => _parent; set => SetParent(value); }
+        void SetParent(Transform p)
         {
             if (p == _parent) return;
             Vector3 wp = position, ws = lossyScale;
@@ -237,19 +210,15 @@ namespace UnityEngine
             _parent?._children.Remove(this);
             _parent = p;
             p?._children.Add(this);
-            if (worldPositionStays)
-            {
-                rotation = wr;
-                position = wp;
-                var s = p == null ? Vector3.one : p.lossyScale;
-                _ls = new Vector3(Div(ws.x, s.x), Div(ws.y, s.y), Div(ws.z, s.z));
-            }
+            rotation = wr;
+            position = wp;
+            var s = p == null ? Vector3.one : p.lossyScale;
+            _ls = new Vector3(Div(ws.x, s.x), Div(ws.y, s.y), Div(ws.z, s.z));
             Engine.ActiveChanged(_go, was);
         }
         public Transform root => _parent == null ? this : _parent.root;
         public int childCount => _children.Count;
         public Transform GetChild(int index) => _children[index];
-        public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();
 
         /// <summary>Child by name or "a/b" path (inactive children too).</summary>
         public Transform Find(string name)

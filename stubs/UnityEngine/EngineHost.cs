@@ -12,7 +12,7 @@ namespace UnityEngine
         public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static bool QuitRequested;
 
-        /// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end-of-frame destroys.</summary>
+        /// <summary>One frame: Start, FixedUpdate, Update, coroutines, LateUpdate, end-of-frame destroys.</summary>
         public static void Step(float dt = 1f / 30) => Engine.Step(dt);
         public static void Run(float seconds)
         {

@@ -29,7 +29,6 @@ namespace UnityEngine
         public AssetBundle assetBundle => _bundle ??= _bytes.Length > 0 ? AssetBundle.CreateFromMemoryImmediate(_bytes) : null;
 
         public WWW(string url) : this(url, null, (Dictionary<string, string>)null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, (Dictionary<string, string>)null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;

@@ -7,23 +7,17 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
     public enum SystemLanguage { Chinese = 6, English = 10, Unknown = 42 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Home = 278, Menu = 319 }
 
     public static class Application
     {
-        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static string loadedLevelName { get; internal set; } = "";
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
         /// <summary>GAME_DATA_DIR (default ./gamedata), created on demand.</summary>
         public static string persistentDataPath => Directory.CreateDirectory(Path.GetFullPath(Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? "gamedata")).FullName;
-        public static void LoadLevel(string name) => Engine.LoadLevel(name, null);
-        public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation(); Engine.LoadLevel(name, op); return op; }
+        public static void LoadLevel(string name) => Engine.LoadLevel(name);
         public static void OpenURL(string url) => EngineHost.Output("OpenURL: " + url);
         public static void Quit() { EngineHost.Output("Application.Quit"); EngineHost.QuitRequested = true; }
     }
@@ -37,7 +31,6 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceModel => "StandIn Device";
-        public static string deviceUniqueIdentifier => "0f1e2d3c4b5a69788796a5b4c3d2e1f0";
         public static string operatingSystem => "Android OS 4.4.2 / API-19";
         public static int systemMemorySize => 2048;
     }
@@ -61,15 +54,12 @@ namespace UnityEngine
         }
         static void Set(string key, object v) { Data[key] = JsonSerializer.SerializeToElement(v); Save(); }
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
         public static int GetInt(string key, int def = 0) => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out var i) ? i : def;
-        public static float GetFloat(string key, float def = 0f) => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : def;
         public static string GetString(string key, string def = "") => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : def;
         public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) { Data.Remove(key); Save(); }
         public static void DeleteAll() { Data.Clear(); Save(); }
-        public static void Save() => File.WriteAllText(_file ?? Path.Combine(Application.persistentDataPath, "playerprefs.json"), JsonSerializer.Serialize(Data));
+        public static void Save() { var d = Data; File.WriteAllText(_file, JsonSerializer.Serialize(d)); }
     }
 
     public static class Debug
@@ -84,43 +74,30 @@ namespace UnityEngine
     {
         public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
-        public Vector2 deltaPosition { get; internal set; }
         public TouchPhase phase { get; internal set; }
     }
 
-    /// <summary>Fed only by EngineHost.Touch / PressKey, each for one frame; a touch also drives mouse button 0.</summary>
+    /// <summary>Fed only by EngineHost.Touch / PressKey, each for one frame.</summary>
     public static class Input
     {
         static readonly List<Touch> _queued = new List<Touch>(), _now = new List<Touch>();
         static readonly HashSet<KeyCode> _keysQueued = new HashSet<KeyCode>(), _keys = new HashSet<KeyCode>();
-        static Vector2 _last;
         public static int touchCount => _now.Count;
-        public static Touch[] touches => _now.ToArray();
         public static Touch GetTouch(int index) => _now[index];
-        public static Vector3 mousePosition { get; private set; }
         public static bool GetKeyDown(KeyCode key) => _keys.Contains(key);
-        public static bool GetKey(KeyCode key) => _keys.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => _keys.Contains(key);
-        public static bool GetMouseButtonDown(int b) => b == 0 && _now.Any(t => t.phase == TouchPhase.Began);
-        public static bool GetMouseButton(int b) => b == 0 && _now.Any(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled);
-        public static bool GetMouseButtonUp(int b) => b == 0 && _now.Any(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 
-        internal static void Queue(Vector2 p, TouchPhase phase)
-        {
-            _queued.Add(new Touch { position = p, deltaPosition = phase == TouchPhase.Began ? Vector2.zero : p - _last, phase = phase });
-            _last = p;
-        }
+        internal static void Queue(Vector2 p, TouchPhase phase) => _queued.Add(new Touch { position = p, phase = phase });
         internal static void QueueKey(KeyCode key) => _keysQueued.Add(key);
         internal static void BeginFrame()
         {
             _now.Clear(); _now.AddRange(_queued); _queued.Clear();
             _keys.Clear(); _keys.UnionWith(_keysQueued); _keysQueued.Clear();
-            if (_now.Count > 0) mousePosition = _now[_now.Count - 1].position;
         }
         internal static void Clear() { _queued.Clear(); _now.Clear(); _keys.Clear(); _keysQueued.Clear(); }
     }
 }
 
+// Namespaces the game names in using directives.
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
@@ -128,5 +105,5 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.SocialPlatforms.Impl
 {
-    public class UserProfile { public string userName = "", id = ""; public bool isFriend; }
+    public class UserProfile { }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): plain-text prefab reader (builds an inactive template, wires fields by reflection).
 // Format: "Name [@x,y,z] [!inactive] : TypeA TypeB(args)"; 2-space indent = child; ".field = v" / "Type.field = v";
-// "#scale x,y,z", "#rot x,y,z"; values: numbers, bools, enums, x,y[,z[,w]] vectors/colours, strings (rest of line, \n = newline),
+// values: numbers, bools, enums, x,y[,z[,w]] vectors/colours, strings (rest of line, \n = newline),
 // null, "path:a/b" (or a bare path for GameObject/Component fields), "prefab:Res/Path", "region:name", space-separated lists.
 // "+ Res/Path" inlines that prefab file's lines at this indent (paths in it stay relative to the outer root).
 // region:name makes the field's type through its public static Placeholder(string) when it has one, else a new instance
@@ -42,16 +42,9 @@ namespace UnityEngine
                 var where = file + ":" + (n + 1) + ": ";
                 var owner = level > 0 && level <= stack.Count ? stack[level - 1] : null;
                 var f = Regex.Match(line, @"^(\w*)\.(\w+)\s*=\s?(.*)$");
-                if (f.Success || line.StartsWith("#"))
+                if (f.Success)
                 {
                     if (owner == null) throw new FormatException(where + "no object for " + line);
-                    if (!f.Success)
-                    {
-                        var parts = line.Split(new[] { ' ' }, 2);
-                        var v = Vec(parts[1], 1);
-                        if (parts[0] == "#scale") owner.transform.localScale = v; else owner.transform.localEulerAngles = v;
-                        continue;
-                    }
                     string tname = f.Groups[1].Value, member = f.Groups[2].Value, value = f.Groups[3].Value;
                     var target = tname.Length > 0 ? owner._comps.FirstOrDefault(c => c.GetType().Name == tname)
                         : listed[owner].Concat(owner._comps).FirstOrDefault(c => Member(c.GetType(), member) != null);
@@ -64,7 +57,7 @@ namespace UnityEngine
                 if (colon < 0) colon = line.Length;
                 var head = line.Substring(0, colon).Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 var obj = new GameObject(string.Join(" ", head.Where(h => !h.StartsWith("@") && h != "!inactive")), true);
-                foreach (var h in head.Where(h => h.StartsWith("@"))) obj.transform.localPosition = Vec(h.Substring(1), 0);
+                foreach (var h in head.Where(h => h.StartsWith("@"))) obj.transform.localPosition = Vec(h.Substring(1));
                 if (level == 0) root = obj; else if (owner == null) throw new FormatException(where + "bad indent");
                 else { obj.transform._parent = owner.transform; owner.transform._children.Add(obj.transform); }
                 if (stack.Count > level) stack.RemoveRange(level, stack.Count - level);
@@ -109,10 +102,10 @@ namespace UnityEngine
         {
             if (m is FieldInfo f) f.SetValue(target, v); else ((PropertyInfo)m).SetValue(target, v);
         }
-        static Vector3 Vec(string s, float z)
+        static Vector3 Vec(string s)
         {
             var p = s.Split(',').Select(F).ToArray();
-            return new Vector3(p[0], p.Length > 1 ? p[1] : 0, p.Length > 2 ? p[2] : z);
+            return new Vector3(p[0], p.Length > 1 ? p[1] : 0, p.Length > 2 ? p[2] : 0);
         }
         static float F(string s) => float.Parse(s.Trim(), CultureInfo.InvariantCulture);
 
@@ -132,7 +125,7 @@ namespace UnityEngine
             if (t == typeof(bool)) return bool.Parse(v.Trim());
             if (t.IsPrimitive) return Convert.ChangeType(v.Trim(), t, CultureInfo.InvariantCulture);
             var n = v.Contains(",") ? v.Split(',').Select(F).ToArray() : null;
-            if (t == typeof(Vector3)) return Vec(v, 0);
+            if (t == typeof(Vector3)) return Vec(v);
             if (t == typeof(Vector2)) return new Vector2(n[0], n[1]);
             if (t == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
             if (v.StartsWith("region:"))

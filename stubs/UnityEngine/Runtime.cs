@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): frame loop, lifecycle, coroutines, Invoke, Instantiate/Destroy, Time.
+// Stand-in for the Unity engine (UnityEngine): frame loop, lifecycle, coroutines, Instantiate/Destroy, Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,23 +13,21 @@ namespace UnityEngine
     {
         internal MonoBehaviour _owner;
         internal IEnumerator _it;
-        internal string _method;
         internal object _wait;
         internal float _until;
+        internal int _frame;
         internal bool _done;
     }
     public class AsyncOperation : YieldInstruction
     {
         internal bool _done;
         public bool isDone => _done;
-        public float progress => _done ? 1f : 0f;
     }
 
     public static class Time
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         internal static float unscaledTime;
         public static float realtimeSinceStartup => unscaledTime;
@@ -39,12 +37,10 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
-        internal class Inv { public MonoBehaviour owner; public string method; public float at, rate; }
-        internal static readonly List<Inv> Invokes = new List<Inv>();
-        static readonly List<(Object o, float at)> _destroys = new List<(Object, float)>();
+        static readonly List<Object> _destroys = new List<Object>();
         internal static bool InFrame;
+        static int _frame;
         internal static string PendingLevel;
-        internal static AsyncOperation PendingAsync;
         static readonly Dictionary<(Type, string, int), MethodInfo> _methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<string, Type> _types = new Dictionary<string, Type>();
 
@@ -74,7 +70,7 @@ namespace UnityEngine
             try
             {
                 var r = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (r is IEnumerator it && target is MonoBehaviour mb) StartCoroutine(mb, it, name);
+                if (r is IEnumerator it && target is MonoBehaviour mb) StartCoroutine(mb, it);
             }
             catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
             return true;
@@ -119,18 +115,17 @@ namespace UnityEngine
         internal static Object[] FindAll(Type type) => Objects.Where(g => g.activeInHierarchy)
             .SelectMany<GameObject, Object>(g => type == typeof(GameObject) ? new Object[] { g } : g._comps.Where(type.IsInstanceOfType)).ToArray();
 
-        internal static void SendMessage(GameObject go, string method, object value, SendMessageOptions opt, bool down)
+        internal static void SendMessage(GameObject go, string method, object value, SendMessageOptions opt)
         {
             var found = false;
             foreach (var c in go._comps.ToArray()) if (c is MonoBehaviour) found |= Call(c, method, value, true);
-            if (down) foreach (var t in go._tr._children.ToArray()) if (t._go.activeInHierarchy) SendMessage(t._go, method, value, SendMessageOptions.DontRequireReceiver, true);
-            if (!found && !down && opt == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
+            if (!found && opt == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator it, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator it)
         {
             if (!owner._go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!"); return null; }
-            var c = new Coroutine { _owner = owner, _it = it, _method = method };
+            var c = new Coroutine { _owner = owner, _it = it };
             Coroutines.Add(c);
             Advance(c);
             return c;
@@ -142,9 +137,10 @@ namespace UnityEngine
                 if (!c._it.MoveNext()) { Finish(c); return; }
             }
             catch (Exception e) { Debug.LogException(e); Finish(c); return; }
+            c._frame = _frame;
             var y = c._it.Current;
             if (y is WaitForSeconds w) c._until = Time.time + w._s;
-            if (y is IEnumerator nested) y = StartCoroutine(c._owner, nested, null);
+            if (y is IEnumerator nested) y = StartCoroutine(c._owner, nested);
             c._wait = y;
         }
         static void Finish(Coroutine c) { c._done = true; Coroutines.Remove(c); }
@@ -156,7 +152,7 @@ namespace UnityEngine
         {
             foreach (var c in Coroutines.ToArray())
             {
-                if (c._done) continue;
+                if (c._done || c._frame == _frame) continue; // a yield made this frame resumes next frame at the earliest
                 if (c._owner._destroyed || !c._owner._go.activeInHierarchy) { Finish(c); continue; }
                 var ready = c._wait switch
                 {
@@ -181,8 +177,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             InFrame = true;
-            if (PendingAsync != null) { LoadLevelNow(PendingLevel); PendingAsync._done = true; PendingAsync = null; PendingLevel = null; }
-            Time.unscaledDeltaTime = dt;
+            _frame++;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.unscaledTime += dt;
@@ -193,39 +188,30 @@ namespace UnityEngine
                     if (!m._started && m._enabled && !m._destroyed && m._go.activeInHierarchy) { m._started = true; Call(m, "Start"); }
             Each("FixedUpdate");
             Each("Update");
-            foreach (var i in Invokes.ToArray())
-            {
-                if (i.owner._destroyed) { Invokes.Remove(i); continue; }
-                if (Time.time < i.at) continue;
-                if (i.rate > 0) i.at += i.rate; else Invokes.Remove(i);
-                Call(i.owner, i.method);
-            }
             RunCoroutines();
             Each("LateUpdate");
-            foreach (var d in _destroys.ToArray())
-                if (d.at <= Time.time) { _destroys.Remove(d); DestroyNow(d.o); }
+            foreach (var d in _destroys.ToArray()) { _destroys.Remove(d); DestroyNow(d); }
             InFrame = false;
-            if (PendingLevel != null && PendingAsync == null) { var l = PendingLevel; PendingLevel = null; LoadLevelNow(l); }
+            if (PendingLevel != null) { var l = PendingLevel; PendingLevel = null; LoadLevelNow(l); }
         }
 
-        internal static void LoadLevel(string name, AsyncOperation op)
+        /// <summary>Inside a frame the level loads at the frame's end, else at once.</summary>
+        internal static void LoadLevel(string name)
         {
-            PendingLevel = name;
-            PendingAsync = op;
-            if (!InFrame && op == null) { PendingLevel = null; LoadLevelNow(name); }
+            if (InFrame) PendingLevel = name; else LoadLevelNow(name);
         }
         static void LoadLevelNow(string name)
         {
             foreach (var g in Objects.Where(g => g._tr._parent == null && !g._dontDestroy).ToArray()) DestroyNow(g);
-            Application.loadedLevelName = name;
             EngineHost.SceneBuilder?.Invoke(name);
         }
 
-        internal static void Destroy(Object o, float t)
+        /// <summary>At the end of the frame, as in Unity.</summary>
+        internal static void Destroy(Object o)
         {
             if (o is null || o._destroyed) return;
             if (!(o is GameObject) && !(o is Component)) { o._destroyed = true; return; }
-            _destroys.Add((o, Time.time + t));
+            _destroys.Add(o);
         }
         internal static void DestroyNow(Object o)
         {
@@ -247,7 +233,6 @@ namespace UnityEngine
                 {
                     if (m._awoken && m._enabled && m._go.activeInHierarchy) Call(m, "OnDisable");
                     StopCoroutines(m, x => true);
-                    Invokes.RemoveAll(i => i.owner == (object)m);
                     if (m._awoken) Call(m, "OnDestroy");
                 }
                 c._destroyed = true;
@@ -259,10 +244,9 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (var g in Objects.Where(g => g._tr._parent == null).ToArray()) DestroyNow(g);
-            Objects.Clear(); Coroutines.Clear(); Invokes.Clear(); _destroys.Clear();
-            PendingLevel = null; PendingAsync = null; InFrame = false;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1;
-            Application.loadedLevelName = "";
+            Objects.Clear(); Coroutines.Clear(); _destroys.Clear();
+            PendingLevel = null; InFrame = false;
+            Time.time = Time.unscaledTime = Time.deltaTime = 0; Time.timeScale = 1;
             Input.Clear();
             Resources.Clear();
         }

@@ -21,7 +21,7 @@ public class iTween : MonoBehaviour
 
     string _type;
     Hashtable _args;
-    bool _from, _realTime, _local, _started, _stopped;
+    bool _from, _realTime, _local, _begun, _stopped;
     float _time, _delay, _elapsed, _lastReal;
     EaseType _ease = EaseType.easeOutExpo;
     Vector3 _start, _end;
@@ -105,7 +105,7 @@ public class iTween : MonoBehaviour
 
     void Begin()
     {
-        _started = true;
+        _begun = true;
         switch (_type)
         {
             case "scale":
@@ -156,7 +156,7 @@ public class iTween : MonoBehaviour
         }
         float dt = _realTime ? Time.realtimeSinceStartup - _lastReal : Time.deltaTime;
         _lastReal = Time.realtimeSinceStartup;
-        if (!_started)
+        if (!_begun)
         {
             _delay -= dt;
             if (_delay > 0)

@@ -1,11 +1,9 @@
 namespace com.lantevan.autoupdate
 {
     /// <summary>
-    /// A special activity the server publishes: its rate applies while it runs.
+    /// A special activity the server publishes; NoticeAndActivityData keeps them in activityList.
     /// </summary>
     public class Activity
     {
-        public int Id { get; set; }
-        public float Percent { get; set; }
     }
 }
