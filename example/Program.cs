@@ -293,6 +293,11 @@ public static class Program
         {
             return FindType(value);
         }
+        if (type == typeof(Vector2) || type == typeof(Vector3))
+        {
+            float[] v = value.Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).Concat(new[] { 0f }).ToArray();
+            return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v[2]);
+        }
         if (typeof(UnityEngine.Object).IsAssignableFrom(type))
         {
             return Resources.Load(value);
