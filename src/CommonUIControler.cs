@@ -12,6 +12,9 @@ public class CommonUIControler
 
     public static void RefreshPackage(int index)
     {
-        eventOnRefreshPackage?.Invoke(index);
+        if (eventOnRefreshPackage != null)
+        {
+            eventOnRefreshPackage(index);
+        }
     }
 }

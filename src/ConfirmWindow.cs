@@ -79,7 +79,10 @@ public class ConfirmWindow : MonoBehaviour
         SoundManager.GetInstance().Play("button");
         gameObject.SetActive(false);
         BackController.hasWindowOpen = false;
-        callback?.Invoke();
+        if (callback != null)
+        {
+            callback();
+        }
         if (!gameObject.activeSelf && _waiting.Count > 0)
         {
             _waiting.Dequeue()();

@@ -30,13 +30,19 @@ public class GameAdShow : MonoBehaviour
         closeButton.SetClickEvent(() =>
         {
             Hide();
-            delegateOnClose?.Invoke();
+            if (delegateOnClose != null)
+            {
+                delegateOnClose();
+            }
         });
         downloadButton.SetClickEvent(() =>
         {
             Application.OpenURL(_url);
             Hide();
-            delegateOnDownload?.Invoke();
+            if (delegateOnDownload != null)
+            {
+                delegateOnDownload();
+            }
         });
     }
 

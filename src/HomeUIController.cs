@@ -64,7 +64,10 @@ public class HomeUIController : MonoBehaviour
     {
         homeState = UIViewState.Home;
         _instance.missionUI.Hide();
-        delegateHideWeapon?.Invoke();
+        if (delegateHideWeapon != null)
+        {
+            delegateHideWeapon();
+        }
         _instance.homePage.SetActive(true);
         SetBackVisiable(false);
     }
@@ -117,12 +120,18 @@ public class HomeUIController : MonoBehaviour
 
     public static void SelectGun(GunType type)
     {
-        delegateSelectGun?.Invoke(type);
+        if (delegateSelectGun != null)
+        {
+            delegateSelectGun(type);
+        }
     }
 
     public static void RefreshGunInfo(GunType type)
     {
-        delegateOnRefreshGunInfo?.Invoke(type);
+        if (delegateOnRefreshGunInfo != null)
+        {
+            delegateOnRefreshGunInfo(type);
+        }
     }
 
     /// <summary>
@@ -133,7 +142,10 @@ public class HomeUIController : MonoBehaviour
     {
         if (pro >= 0)
         {
-            delegateShowUpgradeItem?.Invoke(Math.Min(pro, 3));
+            if (delegateShowUpgradeItem != null)
+            {
+                delegateShowUpgradeItem(Math.Min(pro, 3));
+            }
         }
     }
 
@@ -172,7 +184,10 @@ public class HomeUIController : MonoBehaviour
         levels[(int)pro] = level + 1;
         UserInformation.SaveGuns();
         UserInformation.AddAchievement(AchievementType.UpgradeWeapon, 1);
-        delegateUpgradeGun?.Invoke(pro);
+        if (delegateUpgradeGun != null)
+        {
+            delegateUpgradeGun(pro);
+        }
         RefreshGunInfo(type);
     }
 }

@@ -108,6 +108,9 @@ public class TutorialsControler : MonoBehaviour
         gameObject.SetActive(false);
         Action onDone = _onDone;
         _onDone = null;
-        onDone?.Invoke();
+        if (onDone != null)
+        {
+            onDone();
+        }
     }
 }
