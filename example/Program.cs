@@ -18,7 +18,12 @@ public static class Program
     {
         EngineHost.SceneBuilder = BuildScene;
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
-        bool any = false;
+        // Typed commands: the first screen shows at once.
+        bool any = args.Length == 0 && !Console.IsInputRedirected;
+        if (any)
+        {
+            Boot(true);
+        }
         string line;
         while (!EngineHost.QuitRequested && (line = input.ReadLine()) != null)
         {
@@ -50,7 +55,8 @@ public static class Program
     }
 
     /// <summary>
-    /// The game's first scene is BootStrap: its UI boots the game and goes on to Home by itself.
+    /// The game's first scene is BootStrap: its UI boots the game and goes on to Logo, where the
+    /// player signs in, by itself.
     /// </summary>
     private static void Boot(bool show)
     {
@@ -73,7 +79,7 @@ public static class Program
         camera.AddComponent<Camera2D>();
         var loader = new GameObject("SceneUILoader");
         loader.AddComponent<ScenceUILoader>().uiName = scene == SceneType.Home ? SceneUI.Menu
-            : scene == SceneType.Battle ? SceneUI.Battle : SceneUI.BootStrap;
+            : scene == SceneType.Battle ? SceneUI.Battle : scene == SceneType.Logo ? SceneUI.Logo : SceneUI.BootStrap;
         return new[] { camera, loader };
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The boot object of the BootStrap scene's UI: binds the data bundle, starts the services and
-/// goes on to the Home scene.
+/// goes on to the Logo scene, where the player signs in.
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
@@ -15,6 +15,6 @@ public class GameBoot : MonoBehaviour
         InmobiController.initialSDK();
         IAPHelper.Setup();
         FacebookManager.instance.Init();
-        LoadingView.LoadLevelAsync(SceneType.Home);
+        LoadingView.LoadLevelAsync(SceneType.Logo);
     }
 }

@@ -8,9 +8,14 @@ using com.lantevan.Friend;
 public static class NetWorkData
 {
     /// <summary>
-    /// 1 when the Facebook account is bound and logged in, else 0; the same for the others.
+    /// 1 when the Facebook account is bound and logged in, else 0 (kept in PlayerPrefs, so the next
+    /// start logs in through Facebook); the same for the others.
     /// </summary>
-    public static int facebookLogin;
+    public static int facebookLogin
+    {
+        get { return PlayerPrefs.GetInt("facebookLogin", 0); }
+        set { PlayerPrefs.SetInt("facebookLogin", value); PlayerPrefs.Save(); }
+    }
     public static int googleLogin;
     public static int amazonLogin;
 

@@ -5,5 +5,6 @@ public enum SceneUI
 {
     BootStrap,
     Menu,
-    Battle
+    Battle,
+    Logo
 }

@@ -16,6 +16,8 @@ public class MissionTests
         TutorialsControler.SetStep(step);
         Application.LoadLevel(SceneType.BootStrap.ToString());
         EngineHost.Run(1f);
+        LoadingView.LoadLevelAsync(SceneType.Home);
+        EngineHost.Run(0.2f);
         TestHost.Tap("Menu(Clone)/HomePage/MissionButton");
         EngineHost.Run(0.2f);
         return TestHost.Find(UI).GetComponent<MissionUIView>();

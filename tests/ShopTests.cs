@@ -19,6 +19,8 @@ public class ShopTests
         prefs?.Invoke();
         Application.LoadLevel(SceneType.BootStrap.ToString());
         EngineHost.Run(1f);
+        LoadingView.LoadLevelAsync(SceneType.Home);
+        EngineHost.Run(0.2f);
         ShopWindowView.GetInstance().Show();
         EngineHost.Run(1f);
         return ShopWindowView.GetInstance();

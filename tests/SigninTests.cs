@@ -18,6 +18,8 @@ public class SigninTests
         UserInformation.hasGetBonus = true;
         Application.LoadLevel(SceneType.BootStrap.ToString());
         EngineHost.Run(1f);
+        LoadingView.LoadLevelAsync(SceneType.Home);
+        EngineHost.Run(0.2f);
     }
 
     static T Page<T>(string name) where T : Component

@@ -42,7 +42,7 @@ public static class TestHost
             var loader = new GameObject("SceneUILoader");
             SceneType scene = (SceneType)Enum.Parse(typeof(SceneType), level);
             loader.AddComponent<ScenceUILoader>().uiName = scene == SceneType.Home ? SceneUI.Menu
-                : scene == SceneType.Battle ? SceneUI.Battle : SceneUI.BootStrap;
+                : scene == SceneType.Battle ? SceneUI.Battle : scene == SceneType.Logo ? SceneUI.Logo : SceneUI.BootStrap;
             return new[] { camera, loader };
         };
     }

@@ -13,6 +13,8 @@ public class WeaponTests
         UserInformation.hasGetBonus = true;
         Application.LoadLevel(SceneType.BootStrap.ToString());
         EngineHost.Run(1f);
+        LoadingView.LoadLevelAsync(SceneType.Home);
+        EngineHost.Run(0.2f);
         TestHost.Tap("Menu(Clone)/HomePage/WeaponButton");
         EngineHost.Run(1f);
     }
