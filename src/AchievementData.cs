@@ -19,7 +19,7 @@ public class AchievementData
                 AchievementDataUnit data = new AchievementDataUnit();
                 data.id = int.Parse(datas[0]);
                 data.targetValue = DataTable.Ints(datas[1]);
-                data.rewardId = System.Array.ConvertAll(datas[2].Split(':'), s => (int)System.Enum.Parse(typeof(CommodityType), s));
+                data.rewardId = System.Array.ConvertAll(datas[2].Split(':'), s => { return (int)System.Enum.Parse(typeof(CommodityType), s); });
                 data.rewardAmount = DataTable.Ints(datas[3]);
                 _achievementData.Add(data.id, data);
             }

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -55,7 +54,12 @@ public static class AnimationForCoroutine
     public static void GetPlusStringByTotal(NativeTextSprite label, float total)
     {
         int perLine = Mathf.Max(1, (int)(total * 2 / label.fontSize));
-        label.text = string.Join("\n", label.text.Split('\n').Select(line => Wrap(line, perLine)).ToArray());
+        string[] lines = label.text.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
+        {
+            lines[i] = Wrap(lines[i], perLine);
+        }
+        label.text = string.Join("\n", lines);
     }
 
     private static string Wrap(string line, int perLine)

@@ -15,7 +15,7 @@ public class BackController : SingletonMonoBehaviour<BackController>
     {
         _backEvent = onBack;
         // Reading instance creates the controller when the scene has none.
-        _ = instance;
+        BackController controller = instance;
     }
 
     void Update()

@@ -61,6 +61,6 @@ public class BaseMonoBehaviour : MonoBehaviour
     /// </summary>
     public void SetClickEvent(Action click)
     {
-        touchableObject.SetClickEvent(w => click());
+        touchableObject.SetClickEvent(w => { click(); });
     }
 }

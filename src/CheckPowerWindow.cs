@@ -27,7 +27,7 @@ public class CheckPowerWindow : MonoBehaviour
             SoundManager.GetInstance().Play("mission_start");
             GameGlobal.BeginNewBattle();
         });
-        closeButton.SetClickEvent(() => gameObject.SetActive(false));
+        closeButton.SetClickEvent(() => { gameObject.SetActive(false); });
     }
 
     public void Show()

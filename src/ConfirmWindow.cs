@@ -33,9 +33,9 @@ public class ConfirmWindow : MonoBehaviour
     void Awake()
     {
         transform.position = new Vector3(0, 0, -300);
-        okButton.SetClickEvent(() => Close(_onYes));
-        yesButton.SetClickEvent(() => Close(_onYes));
-        noButton.SetClickEvent(() => Close(_onNo));
+        okButton.SetClickEvent(() => { Close(_onYes); });
+        yesButton.SetClickEvent(() => { Close(_onYes); });
+        noButton.SetClickEvent(() => { Close(_onNo); });
         okButton.transform.Find("Text").GetComponent<NativeTextSprite>().text = StaticData.textSettings.BUTTON_OK;
         noButton.transform.Find("Text").GetComponent<NativeTextSprite>().text = StaticData.textSettings.BUTTON_CANCEL;
     }
@@ -59,7 +59,7 @@ public class ConfirmWindow : MonoBehaviour
     {
         if (gameObject.activeSelf)
         {
-            _waiting.Enqueue(() => Open(message, titleText, onYes, onNo, yesText, optional));
+            _waiting.Enqueue(() => { Open(message, titleText, onYes, onNo, yesText, optional); });
             return;
         }
         _onYes = onYes;

@@ -32,6 +32,6 @@ public class DataTable
 
     public static float[] Floats(string list)
     {
-        return System.Array.ConvertAll(list.Split(':'), s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture));
+        return System.Array.ConvertAll(list.Split(':'), s => { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); });
     }
 }

@@ -30,8 +30,8 @@ public class DownloadWindow : MonoBehaviour
     void Awake()
     {
         transform.position = new Vector3(0, 0, -300);
-        yesButton.SetClickEvent(() => StartCoroutine(Download()));
-        noButton.SetClickEvent(() => gameObject.SetActive(false));
+        yesButton.SetClickEvent(() => { StartCoroutine(Download()); });
+        noButton.SetClickEvent(() => { gameObject.SetActive(false); });
     }
 
     public void Show()

@@ -30,8 +30,8 @@ public class HomeUIController : MonoBehaviour
     {
         _instance = this;
         MissionUIControler.delegateOnMissionSelected += missionUI.SelectMission;
-        missionButton.SetClickEvent(() => ShowMissionUI());
-        weaponButton.SetClickEvent(() => ShowWeaponUI(true));
+        missionButton.SetClickEvent(() => { ShowMissionUI(); });
+        weaponButton.SetClickEvent(() => { ShowWeaponUI(true); });
         shopButton.SetClickEvent(() =>
         {
             ShopWindowView.GetInstance().Show();
@@ -50,7 +50,7 @@ public class HomeUIController : MonoBehaviour
         ShowHome();
         if (!UserInformation.hasGetBonus)
         {
-            LogonRewardView.GetInstance().Show(() => homeState = UIViewState.Home);
+            LogonRewardView.GetInstance().Show(() => { homeState = UIViewState.Home; });
             BackController.SetBackEvent(LogonRewardView.GetInstance().Hide);
         }
     }
@@ -166,7 +166,7 @@ public class HomeUIController : MonoBehaviour
             int cost = data.upgradeCoinsCost[pro][level];
             if (UserInformation.coins < cost)
             {
-                ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.COINS_LACK, () => ShopWindowView.GetInstance().Show(GoodsType.Coins));
+                ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.COINS_LACK, () => { ShopWindowView.GetInstance().Show(GoodsType.Coins); });
                 return;
             }
             UserInformation.coins -= cost;
@@ -176,7 +176,7 @@ public class HomeUIController : MonoBehaviour
             int cost = data.upgradeGemsCost[pro][level];
             if (UserInformation.diamond < cost)
             {
-                ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.GEMS_LACK, () => ShopWindowView.GetInstance().Show(GoodsType.Diamonds));
+                ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.GEMS_LACK, () => { ShopWindowView.GetInstance().Show(GoodsType.Diamonds); });
                 return;
             }
             UserInformation.diamond -= cost;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 
@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public class MainThreadRunner : SingletonMonoBehaviour<MainThreadRunner>
 {
-    private static readonly ConcurrentQueue<Action> _queue = new ConcurrentQueue<Action>();
+    private static readonly Queue<Action> _queue = new Queue<Action>();
     private static int _mainThreadId = Thread.CurrentThread.ManagedThreadId;
 
     /// <summary>
@@ -20,7 +20,10 @@ public class MainThreadRunner : SingletonMonoBehaviour<MainThreadRunner>
     {
         if (Thread.CurrentThread.ManagedThreadId != _mainThreadId)
         {
-            _queue.Enqueue(() => instance.StartCoroutine(routine));
+            lock (_queue)
+            {
+                _queue.Enqueue(() => { instance.StartCoroutine(routine); });
+            }
             return null;
         }
         return instance.StartCoroutine(routine);
@@ -35,8 +38,16 @@ public class MainThreadRunner : SingletonMonoBehaviour<MainThreadRunner>
     void Update()
     {
         Action action;
-        while (_queue.TryDequeue(out action))
+        while (true)
         {
+            lock (_queue)
+            {
+                if (_queue.Count == 0)
+                {
+                    return;
+                }
+                action = _queue.Dequeue();
+            }
             action();
         }
     }

@@ -27,7 +27,7 @@ public class RewardWindowView : MonoBehaviour
     {
         transform.position = new Vector3(0, 0, -280);
         title.text = StaticData.textSettings.TITLE_REWARD_GOT;
-        closeButton.SetClickEvent(() => gameObject.SetActive(false));
+        closeButton.SetClickEvent(() => { gameObject.SetActive(false); });
     }
 
     public void ShowReward(int commodityType, int amount)

@@ -15,6 +15,6 @@ public class SettingController : MonoBehaviour
             SoundManager.GetInstance().Play("back");
             HomeUIController.Back();
         });
-        settingButton.SetClickEvent(() => SettingWindow.GetInstance().Show());
+        settingButton.SetClickEvent(() => { SettingWindow.GetInstance().Show(); });
     }
 }

@@ -19,9 +19,9 @@ public class SlideList : BaseMonoBehaviour
 
     void Awake()
     {
-        touchableObject.SetDownEvent(w => false);
-        touchableObject.SetMoveEvent(w => content.localPosition += new Vector3(w.deltaPosition.x, 0, 0));
-        touchableObject.SetUpEvent(w => Settle(w.position.x - w.downPosition.x));
+        touchableObject.SetDownEvent(w => { return false; });
+        touchableObject.SetMoveEvent(w => { content.localPosition += new Vector3(w.deltaPosition.x, 0, 0); });
+        touchableObject.SetUpEvent(w => { Settle(w.position.x - w.downPosition.x); });
     }
 
     public void Initial(int count, int index)

@@ -51,7 +51,7 @@ public static class StaticData
         IDEncrypt.IDEncrypt.toByteArray(bytes, 0, GameGlobal.FeedbackId, 4);
         string idStr = IDEncrypt.ZBase32Encoder.Encode(bytes);
 
-        using MailMessage mailmsg = new MailMessage();
+        MailMessage mailmsg = new MailMessage();
         mailmsg.From = new MailAddress("feedback@support.example", "News");
         mailmsg.To.Add("feedback@support.example");
 
@@ -75,7 +75,11 @@ public static class StaticData
         };
         // Send blocks until the server responds and throws on failure, so the copied log is
         // deleted only after a successful send.
-        client.Send(mailmsg);
+        // The message is disposed even when the send throws, so the attachment lets go of the copy.
+        using (mailmsg)
+        {
+            client.Send(mailmsg);
+        }
         fileInfo = new FileInfo(Application.persistentDataPath + "/Log/zombie_evil2_logmail.txt");
         fileInfo.Delete();
     }

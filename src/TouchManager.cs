@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -27,7 +26,7 @@ public class TouchManager : SingletonMonoBehaviour<TouchManager>
             _objects.Add(o);
         }
         // Reading instance creates the manager when the scene has none.
-        _ = instance;
+        TouchManager manager = instance;
     }
 
     internal static void Unregister(TouchableObject o)
@@ -88,8 +87,21 @@ public class TouchManager : SingletonMonoBehaviour<TouchManager>
 
     private static void Down(TouchWrapper w)
     {
-        var hits = _objects.Where(o => o != null && o.isTouchAble && o.gameObject.activeInHierarchy && o.rectangle != null
-            && o.rectangle.Contains(w.position)).OrderBy(o => o.transform.position.z).ToList();
+        List<TouchableObject> hits = new List<TouchableObject>();
+        foreach (TouchableObject o in _objects)
+        {
+            if (o != null && o.isTouchAble && o.gameObject.activeInHierarchy && o.rectangle != null
+                && o.rectangle.Contains(w.position))
+            {
+                // After those in front or level with it, so equal z keeps the order of registration.
+                int i = hits.Count;
+                while (i > 0 && hits[i - 1].transform.position.z > o.transform.position.z)
+                {
+                    i--;
+                }
+                hits.Insert(i, o);
+            }
+        }
         foreach (TouchableObject o in hits)
         {
             w.targets.Add(o);

@@ -46,7 +46,7 @@ public class TouchableObject : BaseMonoBehaviour
 
     public void SetUpEvent(Action up)
     {
-        _up = w => up();
+        _up = w => { up(); };
     }
 
     public void SetClickEvent(Action<TouchWrapper> click)

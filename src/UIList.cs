@@ -12,8 +12,8 @@ public class UIList : BaseMonoBehaviour
 
     void Awake()
     {
-        touchableObject.SetDownEvent(w => false);
-        touchableObject.SetMoveEvent(w => MoveChildren(vertical ? w.deltaPosition.y : w.deltaPosition.x));
+        touchableObject.SetDownEvent(w => { return false; });
+        touchableObject.SetMoveEvent(w => { MoveChildren(vertical ? w.deltaPosition.y : w.deltaPosition.x); });
     }
 
     public void MoveChildren(float delta)

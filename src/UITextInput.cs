@@ -26,6 +26,6 @@ public class UITextInput : BaseMonoBehaviour
 
     void Awake()
     {
-        touchableObject.SetClickEvent(w => isCursoVisiable = true);
+        touchableObject.SetClickEvent(w => { isCursoVisiable = true; });
     }
 }

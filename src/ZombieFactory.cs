@@ -23,7 +23,7 @@ public class ZombieFactory : SingletonMonoBehaviour<ZombieFactory>
         ZombieMissile missile = Create("MissileFront", new Vector3(x, y, -150)).GetComponent<ZombieMissile>();
         missile.Init(index);
         ZombieSystemManager.instance.zombieMissleList.Add(missile);
-        missile.delegateEnd = () => ZombieSystemManager.instance.zombieMissleList.Remove(missile);
+        missile.delegateEnd = () => { ZombieSystemManager.instance.zombieMissleList.Remove(missile); };
         return missile;
     }
 
