@@ -40,7 +40,7 @@ public class SoundManager
     {
         if (!closeSound)
         {
-            EngineHost.Output("[Sound] " + name);
+            Debug.Log("[Sound] " + name);
         }
     }
 
@@ -49,7 +49,7 @@ public class SoundManager
         _loop = name;
         if (!closeSound)
         {
-            EngineHost.Output("[Sound] loop " + name);
+            Debug.Log("[Sound] loop " + name);
         }
     }
 
@@ -57,7 +57,7 @@ public class SoundManager
     {
         if (_loop != null && !closeSound)
         {
-            EngineHost.Output("[Sound] stop " + _loop);
+            Debug.Log("[Sound] stop " + _loop);
         }
         _loop = null;
     }
