@@ -38,7 +38,6 @@ public static class GameGlobal
     public static bool isTest = false;
     public static bool hadShowBigAd = false;
     public static bool isBackEnable = true;
-    public static int updateApkWindowShowCount = 0;
 
     public static string registerName = string.Empty;
     public static int registerImageIndex = 0;

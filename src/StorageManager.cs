@@ -1,8 +1,7 @@
 using System.IO;
-using UnityEngine;
 
 /// <summary>
-/// Folders under the persistent data path and the saved versions of downloaded assets.
+/// Folders under the persistent data path.
 /// </summary>
 public static class StorageManager
 {
@@ -12,11 +11,5 @@ public static class StorageManager
         {
             Directory.CreateDirectory(path);
         }
-    }
-
-    public static void SaveAssetsVersion(int version, ResourceType type)
-    {
-        PlayerPrefs.SetInt("AssetVersion_" + type, version);
-        PlayerPrefs.Save();
     }
 }

@@ -9,9 +9,7 @@ namespace Facebook
 {
     public enum HttpMethod
     {
-        GET,
-        POST,
-        DELETE
+        GET
     }
 
     public delegate void FacebookDelegate(FBResult result);

@@ -13,7 +13,6 @@ class Player
     public string Guid;
     public int UserId;
     public string NickName, FbUserId, GoogleId;
-    public int Battles, Wins, Kills;
 }
 
 static class Program
@@ -78,7 +77,7 @@ static class Program
                 }
                 return new { Ok = true, p.Guid, p.UserId };
             case "gamedata":
-                return new { p.UserId, p.NickName, p.FbUserId, p.Battles, p.Wins, p.Kills, DailyTasks = DailyTasks() };
+                return new { p.NickName, DailyTasks = DailyTasks() };
             case "bind":
                 if ((bool)req["Facebook"])
                 {
@@ -100,12 +99,6 @@ static class Program
                 int kills = (int)d["ZombieKills"];
                 // The client's checksum: byte sum of kills, combo, hit rate and ultra skills.
                 bool ok = (kills + (int)d["ComboCount"] + (int)d["HitRate"] + (int)d["UltraSkillCount"]) % 256 == (int)d["CheckSum"];
-                if (ok)
-                {
-                    p.Battles++;
-                    p.Wins += (bool)req["Win"] ? 1 : 0;
-                    p.Kills += kills;
-                }
                 return new { Ok = ok };
             case "verify":
                 return new { Ok = true, Valid = Receipts(req, "Signature") };
@@ -132,7 +125,7 @@ static class Program
             Player friend = _players.Values.FirstOrDefault(x => x.FbUserId == (string)ids[i]);
             if (friend != null)
             {
-                list.Add(new { UserId = friend.UserId.ToString(), NickName = (string)f["NickNames"][i], ImageUrl = (string)f["ImageUrls"][i] });
+                list.Add(new { UserId = friend.UserId.ToString(), ImageUrl = (string)f["ImageUrls"][i] });
             }
         }
         return list;

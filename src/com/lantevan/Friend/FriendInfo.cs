@@ -6,7 +6,6 @@ namespace com.lantevan.Friend
     public class FriendInfo
     {
         public string UserId { get; set; }
-        public string NickName { get; set; }
         public string ImageUrl { get; set; }
     }
 }
