@@ -421,6 +421,8 @@ public class SettingWindow : MonoBehaviour {
 
     public void Hide() {
         SoundManager.GetInstance().Play("back", 1);
+        // A hidden window no longer answers the back key; EndOfShow binds it again.
+        BackController.SetBackEvent(null);
         _mask.ResetAlpha(0);
         _mask.gameObject.SetActive(false);
         // Slides up to y 500; the object is deactivated only when this tween completes in

@@ -194,18 +194,18 @@ public static class UserInformation
     }
 
     /// <summary>
-    /// Adds progress; when it reaches the next star's target the achievement banner shows.
+    /// Adds progress; while it meets the next unclaimed star's target the achievement banner shows,
+    /// so a star left unclaimed is offered again.
     /// </summary>
     public static void AddAchievement(AchievementType type, int value)
     {
         AchievementInfo info = achievementList[(int)type];
-        int before = info.CurrValue;
         info.CurrValue += value;
         SaveAchievements();
         if (info.StarLevel < 3)
         {
             int target = AchievementData.GetAchievementData(info.Id).targetValue[info.StarLevel];
-            if (before < target && info.CurrValue >= target)
+            if (info.CurrValue >= target)
             {
                 AchievementBarView.GetInstance().Show(type);
             }

@@ -86,7 +86,10 @@ public class CalendarTests
         bool? redPoint = null;
         System.Action<bool> onRefresh = canClaim => redPoint = canClaim;
         UserInformation.eventOnRefreshRedPoint += onRefresh;
-        UserInformation.AddAchievement(AchievementType.UpgradeWeapon, 60);
+        // The first star left unclaimed is offered again with the next progress.
+        UserInformation.AddAchievement(AchievementType.UpgradeWeapon, 11);
+        EngineHost.Run(8.5f);
+        UserInformation.AddAchievement(AchievementType.UpgradeWeapon, 49);
         EngineHost.Run(1.2f);
         GameObject bar = TestHost.Find("AchievementBarView(Clone)");
         TouchableObject claim = bar.transform.Find("ClaimButton").GetComponent<TouchableObject>();

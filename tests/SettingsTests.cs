@@ -27,6 +27,9 @@ public class SettingsTests
         SettingWindow window = Open();
         EngineHost.Run(1f);
         string root = window.name + "/";
+        TestHost.Tap(root + "Title");
+        EngineHost.Run(1f);
+        Assert.True(window.gameObject.activeSelf);
         Vector3 knob = TestHost.Find(root + "Sound/Button").transform.position;
         TestHost.Touch(knob, TouchPhase.Began);
         TestHost.Touch(knob + new Vector3(-30, 0, 0), TouchPhase.Moved);
@@ -65,6 +68,25 @@ public class SettingsTests
         EngineHost.PressKey(KeyCode.Escape);
         EngineHost.Run(1f);
         Assert.False(window.gameObject.activeSelf);
+
+        // Hidden by the mask outside the panel or by Cancel, the window no longer takes the key.
+        window.Show();
+        EngineHost.Run(1f);
+        TestHost.Touch(new Vector3(440, 290, 0), TouchPhase.Began);
+        TestHost.Touch(new Vector3(440, 290, 0), TouchPhase.Ended);
+        EngineHost.Run(1f);
+        Assert.False(window.gameObject.activeSelf);
+        window.Show();
+        EngineHost.Step();
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Run(1f);
+        Assert.Equal(0, window.transform.position.y, 3);
+        TestHost.Tap(window.name + "/Cancle");
+        EngineHost.Run(1f);
+        TestHost.Output.Clear();
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Step();
+        Assert.DoesNotContain("[Sound] back", TestHost.Output.ToString());
     }
 
     [Fact]
