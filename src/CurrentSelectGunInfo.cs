@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The selected gun on the weapon screen: name, big image (greyed while not owned) and the
-/// coins button that buys it.
+/// button that buys it, or equips it when owned but not equipped.
 /// </summary>
 public class CurrentSelectGunInfo : MonoBehaviour
 {
@@ -19,6 +19,20 @@ public class CurrentSelectGunInfo : MonoBehaviour
         coinsBuy.SetClickEvent((obj) =>
         {
             SoundManager.GetInstance().Play("button", 1f);
+            if (UserInformation.gunList.ContainsKey((int)_type))
+            {
+                // The thousands digit picks the list, as GunShowItem does: 1 main, else sub.
+                if ((int)_type % 10000 / 1000 == 1)
+                {
+                    UserInformation.mainGunId = (int)_type;
+                }
+                else
+                {
+                    UserInformation.secondaryGunId = (int)_type;
+                }
+                HomeUIController.RefreshGunInfo(_type);
+                return;
+            }
             int cost = GunDataSettings.GetGunData((int)_type).GetPrice();
             if (UserInformation.coins < cost)
             {
@@ -44,8 +58,8 @@ public class CurrentSelectGunInfo : MonoBehaviour
         CurrentSelectGun light = GetComponent<CurrentSelectGun>();
         light.type = type;
         light.SetVisible(owned);
-        coinsBuy.gameObject.SetActive(!owned);
-        price.text = "" + GunDataSettings.GetGunData((int)type).GetPrice();
+        coinsBuy.gameObject.SetActive((int)type != UserInformation.mainGunId && (int)type != UserInformation.secondaryGunId);
+        price.text = owned ? StaticData.textSettings.EQUIP_BUTTON : "" + GunDataSettings.GetGunData((int)type).GetPrice();
     }
 
     public void HideGreyImage()

@@ -84,7 +84,7 @@ public class UpdateItemsControl : MonoBehaviour
                 }
             };
         }
-        touchObj.SetClickEvent((obj) =>   //这个必须是火点击，才进行选择
+        System.Action<TouchWrapper> swipe = (obj) =>   //这个必须是火点击，才进行选择
         {
             // A vertical drag of more than 60 units moves to the next gun, less than -60 to the
             // previous one; a shorter move counts as a tap and clears all selections.
@@ -107,7 +107,20 @@ public class UpdateItemsControl : MonoBehaviour
                 }
             }
             
-        });
+        };
+        touchObj.SetClickEvent(swipe);
+        for (int i = 0; i < items.Count; i++)
+        {
+            // A drag that starts on an item is no click for it; it swipes as on the area behind.
+            TouchableObject item = items[i].touchObj;
+            item.SetUpEvent(delegate (TouchWrapper obj)
+            {
+                if (Vector2.Distance(obj.position, obj.downPosition) > item.clickDistance)
+                {
+                    swipe(obj);
+                }
+            });
+        }
         HomeUIController.delegateOnRefreshGunInfo += SetInfo;  //初始化所有提升武器的属性
         HomeUIController.delegateShowUpgradeItem += ShowUpgradeItem;
     }

@@ -82,7 +82,8 @@ public class WeaponTests
         Component area = TestHost.Find(Ui + "UpdateItemList/TouchObj").transform;
         Drag(area, -100);
         Assert.Equal(GunType.Assault_Rifle, WeaponUIControl.selectedMainGun);
-        Drag(area, 100);
+        // A drag that starts on a card swipes too.
+        Drag(Items()[1].touchObj, 100);
         Assert.Equal(GunType.Storm_Rifle, WeaponUIControl.selectedMainGun);
         HomeUIController.SelectGun(GunType.Eagle_Eye);
         Drag(area, 100);
@@ -102,6 +103,32 @@ public class WeaponTests
         Assert.True(Items()[3].isSelected);
         Drag(area, 10);
         Assert.False(Items()[3].isSelected);
+    }
+
+    [Fact]
+    public void TheButtonBuysThenEquipsTheSelectedGun()
+    {
+        OpenWeapons();
+        string button = Ui + "CurrentSelectGun/CoinsBuy";
+        TestHost.Tap(Ui + "WeaponChoose/SubWeaponButton/TouchObj");
+        TestHost.Tap(button);
+        Assert.Equal(1800, UserInformation.coins);
+        Assert.Equal("Equip", TestHost.Find(button + "/Price").GetComponent<NativeTextSprite>().text);
+        Assert.Equal(0, UserInformation.secondaryGunId);
+        TestHost.Tap(button);
+        Assert.Equal((int)GunType.Vulcan, UserInformation.secondaryGunId);
+        Assert.False(TestHost.Find(button).activeSelf);
+        Assert.True(Guns("SubGunList")[0].transform.Find("EquipedTag").gameObject.activeSelf);
+
+        UserInformation.AddGun((int)GunType.Storm_Rifle);
+        TestHost.Tap(Ui + "WeaponChoose/MainWeaponButton/TouchObj");
+        HomeUIController.SelectGun(GunType.Storm_Rifle);
+        TestHost.Tap(button);
+        Assert.Equal((int)GunType.Storm_Rifle, UserInformation.mainGunId);
+        Assert.Equal((int)GunType.Vulcan, UserInformation.secondaryGunId);
+        GameObject[] main = Guns("MainGunList");
+        Assert.True(main[0].transform.Find("OwnedTag").gameObject.activeSelf);
+        Assert.True(main[1].transform.Find("EquipedTag").gameObject.activeSelf);
     }
 
     [Fact]
