@@ -370,7 +370,7 @@ public class FacebookManager : MonoBehaviour
 		string filePath = directroyPath + "/" + NetWorkData.fbUserid + ".jpg";
 		Debug.Log ("facebook gulili directroypath:   " + filePath);
 
-		string url = "https://graph.facebook.com/" + NetWorkData.fbUserid +
+		string url = (Environment.GetEnvironmentVariable("FB_GRAPH_URL") ?? "https://graph.facebook.com/") + NetWorkData.fbUserid +
 			"/picture?width=120&height=120";
 
 		UserInformation.imageURL = url;

@@ -28,7 +28,7 @@ public class SigninTests
     static bool Active(string path) => TestHost.Find(path).activeInHierarchy;
 
     [Fact]
-    public void FirstFacebookLoginThenLogoutThenSwitchOfAccount()
+    public void RenameThenFirstFacebookLoginThenLogoutThenSwitchOfAccount()
     {
         string graph = Path.Combine(Path.GetTempPath(), "fbgraph-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(graph);
@@ -49,12 +49,17 @@ public class SigninTests
         const string w = "Menu(Clone)/Account/UserWindow/";
         TestHost.Find(w).GetComponent<UserInfoWindowControl>().Show();
         EngineHost.Run(0.5f);
+        TestHost.Find(w + "NameInput").GetComponent<UITextInput>().text = "Annie";
+        TestHost.Tap(w + "OkButton");
+        TestHost.Find(w).GetComponent<UserInfoWindowControl>().Show();
+        EngineHost.Run(0.5f);
 
         TestHost.Tap(w + "FacebookDisconnect");
         TestHost.Until(() => NetWorkData.facebookLogin == 1 && NetWorkData.FBImage != null);
         EngineHost.Step();
         string guid = GameGlobal.Guid;
         Assert.Contains(Received, r => r.StartsWith("/bind") && r.Contains("\"FbIDs\":[\"1002\",\"1003\"]") && r.Contains(guid));
+        Assert.Contains(Received, r => r.StartsWith("/login") && r.Contains("\"NickName\":\"Annie\"") && r.Contains(guid));
         Assert.Equal("Ann Lee", NetWorkData.FBName);
         Assert.Equal("1001", FacebookManager.instance.facebookId);
         Assert.True(Active(w + "FacebookConnect") && !Active(w + "FacebookDisconnect") && !Active(w + "Warning"));

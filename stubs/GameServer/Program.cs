@@ -72,7 +72,8 @@ static class Program
         switch (path)
         {
             case "login":
-                if (p.NickName == "")
+                // The sender's own account takes the name sent; another account keeps its own.
+                if (p.NickName == "" || p.Guid == guid)
                 {
                     p.NickName = (string)req["NickName"] ?? "";
                 }
