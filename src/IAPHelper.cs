@@ -87,7 +87,7 @@ public class IAPHelper
             list.Add(verify);
             NetworkCenter.VerifyConsumeAmazon(list, (obj) => { 
                 Log.Error("amazon purchage response");
-                NotifyPurchaseDone(true); 
+                NotifyPurchaseDone(obj.Valid[0]); 
             });
         }, errorCode => {
 
@@ -103,7 +103,7 @@ public class IAPHelper
             List<VerifyPara> paras = new List<VerifyPara>();
             paras.Add(para);
             NetworkCenter.VerifyConsume(paras, resp => {
-                NotifyPurchaseDone(true);
+                NotifyPurchaseDone(resp.Valid[0]);
             });
 
         }, () => {

@@ -21,6 +21,7 @@ public class Mask : BaseMonoBehaviour
 
     public void FadeInAnimation(float time, float from, float to)
     {
+        gameObject.SetActive(true);
         StartCoroutine(AnimationForCoroutine.Fade(new[] { GetComponent<RectMesh>() }, time, from, to));
     }
 }

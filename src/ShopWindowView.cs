@@ -167,8 +167,8 @@ public class ShopWindowView : MonoBehaviour
 
         var list = new List<GameObject>();
 
-        // Index 3 is the resource package. Only that tile is removed, and the method returns
-        // early.
+        // Index 3 is the resource package. Only that tile is removed from the package list; the
+        // entrance is still trimmed below.
         if (index == 3)
         {
             for (int i = 0; i < packageList.container.Count; i++)
@@ -176,12 +176,12 @@ public class ShopWindowView : MonoBehaviour
                 if (packageList.container[i].GetComponent<GoodsItem>().GetIndex() == index)
                 {
                     packageList.container.RemoveItem(packageList.container[i]);
-                    return;
+                    break;
                 }
             }
         }
 
-        for (int i = 0; i < packageList.container.Count; i++)
+        for (int i = 0; index != 3 && i < packageList.container.Count; i++)
         {
             // Packages up to and including the bought index are removed, since they are bought in
             // order.
@@ -200,10 +200,10 @@ public class ShopWindowView : MonoBehaviour
 
             if (PlayerPrefControler.buyPackage >= 3 && PlayerPrefControler.buyResourcePackage == 1)
             {
-                // After the first removal the list shifts, so [3] refers to what was the fifth
-                // tile.
+                // After the first removal the list shifts, so [2] refers to what was the fourth
+                // tile (Packages).
                 buyList.container.RemoveItem(buyList.container[0]);
-                buyList.container.RemoveItem(buyList.container[3]);
+                buyList.container.RemoveItem(buyList.container[2]);
             }
         }
         catch (Exception ex)

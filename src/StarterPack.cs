@@ -108,7 +108,6 @@ public class StarterPack : MonoBehaviour {
             transform.localScale = Vector3.one;
         }
         gameObject.SetActive(true);
-		mask.gameObject.SetActive(true);
 		mask.FadeInAnimation(0.5f, 0f, 0.7f);
 		
 		// Starts above the screen at y=500 and eases down to 0; ignoretimescale keeps the motion

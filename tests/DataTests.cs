@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -12,15 +11,6 @@ using Xunit;
 public class DataTests
 {
     static string Url(int port) => "http://127.0.0.1:" + port + "/";
-
-    static int FreePort()
-    {
-        var l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
-    }
 
     /// <summary>Answers one request with the given bytes; gives the request's path and body.</summary>
     static Task<string> ServeOnce(HttpListener listener, byte[] answer)
@@ -40,7 +30,7 @@ public class DataTests
     public void LoginPostsToTheServerAndCallsBackWithTheAccount()
     {
         TestHost.Reset();
-        int port = FreePort();
+        int port = TestHost.FreePort();
         using var listener = new HttpListener();
         listener.Prefixes.Add(Url(port));
         Task<string> got = ServeOnce(listener, Encoding.UTF8.GetBytes("{\"Ok\":true,\"Guid\":\"g-2\",\"UserId\":42}"));
@@ -60,7 +50,7 @@ public class DataTests
     public void ServerDownShowsTheNetworkErrorAndDoesNotCallBack()
     {
         TestHost.Reset();
-        Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url(FreePort()));
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url(TestHost.FreePort()));
         bool called = false;
         NetworkCenter.Login(() => called = true, true, false, true);
         TestHost.Until(() => GameObject.Find("ConfirmWindow(Clone)") != null);

@@ -14,7 +14,6 @@ public class ShopTests
     static ShopWindowView OpenShop(Action prefs = null)
     {
         TestHost.Reset();
-        AndroidIab.SetPaidForTest(false);
         UserInformation.hasGetBonus = true;
         prefs?.Invoke();
         Application.LoadLevel(SceneType.BootStrap.ToString());
@@ -81,6 +80,43 @@ public class ShopTests
     }
 
     [Fact]
+    public void LastPackBoughtInEitherOrderLeavesTheFourTileEntrance()
+    {
+        const string four = "Pile of Coins 6000 $ 9.99|Pile of Gems 600 $ 9.99|More Coins BUY|More Gems BUY";
+        Action<int> buy = i => { IAPHelper.SetGemsID(i); IAPHelper.NotifyPurchaseDone(true); };
+        ShopWindowView shop = OpenShop(() => PlayerPrefControler.buyPackage = 3);
+        buy(16);
+        Assert.Equal(four, Texts(shop.buyList));
+
+        shop = OpenShop(() => PlayerPrefControler.buyPackage = 1);
+        buy(16);
+        Assert.Equal("Advanced Pack|Master Pack", string.Join("|", Tiles(shop.packageList).Select(t => t.title.text)));
+        buy(15);
+        Assert.Equal(four, Texts(shop.buyList));
+        Assert.Equal(0, shop.packageList.container.Count);
+    }
+
+    [Fact]
+    public void ShopMadeInBattleOpensInHomeAndCloses()
+    {
+        TestHost.Reset();
+        UserInformation.hasGetBonus = true;
+        Application.LoadLevel(SceneType.BootStrap.ToString());
+        EngineHost.Run(1f);
+        LoadingView.LoadLevelAsync(SceneType.Battle);
+        EngineHost.Run(1f);
+        ShopWindowView.GetInstance().Show(GoodsType.Coins);
+        EngineHost.Run(1f);
+        TestHost.Tap("Menu(Clone)/HomePage/ShopButton");
+        EngineHost.Run(1f);
+        Assert.True(ShopWindowView.isActive && ShopWindowView.GetInstance().buyList.gameObject.activeInHierarchy);
+
+        TestHost.Tap("Menu(Clone)/TopBar/Settings/BackButton");
+        EngineHost.Run(1f);
+        Assert.False(ShopWindowView.isActive || ShopWindowView.GetInstance().gameObject.activeSelf);
+    }
+
+    [Fact]
     public void StarterPackChoiceFollowsRegionDayAndPurchases()
     {
         TestHost.Reset();
@@ -138,7 +174,6 @@ public class ShopTests
         shop.Show();
         TestHost.Until(() => UserInformation.coins != coins);
         Assert.Equal(coins + 6000, UserInformation.coins);
-        AndroidIab.SetPaidForTest(false);
     }
 
     [Fact]
@@ -147,20 +182,19 @@ public class ShopTests
         ShopWindowView shop = OpenShop();
         int coins = UserInformation.coins, gems = UserInformation.diamond;
         UserInformation.gunList.Remove(101102);
-        Environment.SetEnvironmentVariable("IAP_VERIFY_URL", Listen());
-        _answer = "{\"result\":true}";
+        Environment.SetEnvironmentVariable("IAP_VERIFY_URL", TestHost.GameServer());
         AndroidIab.SetPaidForTest(true);
         TapTile(Tiles(shop.buyList)[0]);
-        TestHost.Until(() => { lock (Got) return Got.Count == 2; });
+        TestHost.Until(() => TestHost.Output.ToString().Contains("iap consume"));
 
-        Assert.Equal(new[] { "buy", "used" }, Got.Select(u => u.Split('/')[1]));
+        Assert.Contains("iap purchase : {\"result\":true}", TestHost.Output.ToString());
+        Assert.Contains("iap consume : {\"result\":true}", TestHost.Output.ToString());
         Assert.Equal((coins + 2500, gems + 80), (UserInformation.coins, UserInformation.diamond));
         Assert.True(UserInformation.gunList.ContainsKey(101102));
         Assert.Equal(1, PlayerPrefControler.buyPackage);
         Assert.Equal("Buy success!", TipsWordsView.GetInstance().text.text);
         Assert.Equal("Resource Pack", Tiles(shop.buyList)[0].title.text);
         Assert.Equal("Advanced Pack|Master Pack|Resource Pack", string.Join("|", Tiles(shop.packageList).Select(t => t.title.text)));
-        AndroidIab.SetPaidForTest(false);
     }
 
     [Fact]
@@ -169,12 +203,17 @@ public class ShopTests
         OpenShop();
         int gems = UserInformation.diamond;
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", Listen());
-        _answer = "{\"Ok\":true,\"Valid\":[true]}";
+        _answer = "{\"Ok\":true,\"Valid\":[false]}";
         IAPHelper.AmazonInit();
         IAPHelper.SetGemsID(1);
+        AmazonIab.CompletePurchaseForTest("receipt-0");
+        TestHost.Until(() => TestHost.Output.ToString().Contains("amazon purchage response"));
+        Assert.Equal(gems, UserInformation.diamond);
+
+        _answer = "{\"Ok\":true,\"Valid\":[true]}";
         AmazonIab.CompletePurchaseForTest("receipt-1");
         TestHost.Until(() => UserInformation.diamond != gems);
-        Assert.StartsWith("/verifyamazon ", Got.Single());
+        Assert.Equal(2, Got.Count(u => u.StartsWith("/verifyamazon ")));
         Assert.Equal(gems + 250, UserInformation.diamond);
     }
 }

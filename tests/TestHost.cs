@@ -4,7 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -27,6 +29,7 @@ public static class TestHost
         PlayerPrefs.DeleteAll();
         UserInformation.GetDefaultUserData();
         TouchManager.SetAllTouchAble(true);
+        AndroidIab.SetPaidForTest(false);
         GameGlobal.isBackEnable = true;
         HomeUIController.homeState = UIViewState.Home;
         foreach (string v in new[] { "GAME_SERVER_URL", "IAP_VERIFY_URL", "FB_USER_ID", "FB_GRAPH_DIR", "SMTP_HOST", "SMTP_PORT" })
@@ -75,10 +78,7 @@ public static class TestHost
     /// </summary>
     public static string Serve(Func<string, string, string> answer, List<string> received)
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-        probe.Stop();
+        string url = "http://127.0.0.1:" + FreePort() + "/";
         var listener = new HttpListener();
         listener.Prefixes.Add(url);
         listener.Start();
@@ -93,6 +93,33 @@ public static class TestHost
             }
         }) { IsBackground = true }.Start();
         return url;
+    }
+
+    public static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    static string _gameServer;
+
+    /// <summary>
+    /// The game server stand-in (stubs/GameServer), started once in this process; its URL.
+    /// </summary>
+    public static string GameServer()
+    {
+        if (_gameServer == null)
+        {
+            int port = FreePort();
+            new Thread(() => Assembly.Load("GameServer").EntryPoint.Invoke(null, new object[] { new[] { port.ToString() } })) { IsBackground = true }.Start();
+            var sw = Stopwatch.StartNew();
+            while (!IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(e => e.Port == port) && sw.ElapsedMilliseconds < 5000) { Thread.Sleep(10); }
+            _gameServer = "http://127.0.0.1:" + port + "/";
+        }
+        return _gameServer;
     }
 
     /// <summary>

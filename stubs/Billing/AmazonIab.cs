@@ -8,7 +8,7 @@ public static class AmazonIab
     static Action<AmazonReceipt> _onPurchase;
 
     /// <summary>Test-only (the game never calls it): answers the purchase listener with a paid receipt.</summary>
-    public static void CompletePurchaseForTest(string receiptId)
+    internal static void CompletePurchaseForTest(string receiptId)
     {
         if (_onPurchase != null)
         {

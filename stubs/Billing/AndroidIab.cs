@@ -11,7 +11,7 @@ public static class AndroidIab
 
     /// <summary>Test-only (the game never calls it): while true a purchase flow answers paid and the
     /// purchase is owned until consumed; false forgets the owned purchases.</summary>
-    public static void SetPaidForTest(bool paid)
+    internal static void SetPaidForTest(bool paid)
     {
         _paidForTest = paid;
         if (!paid)

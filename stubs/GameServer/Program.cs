@@ -1,4 +1,4 @@
-// Stand-in for the game's server: answers NetworkCenter's JSON requests on loopback HTTP and prints each one.
+// Stand-in for the game's server: answers NetworkCenter's JSON requests and IAPHelper's receipt checks on loopback HTTP and prints each one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,13 +32,23 @@ static class Program
             HttpListenerContext ctx = listener.GetContext();
             string path = ctx.Request.Url.AbsolutePath.Trim('/');
             string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+            string[] receipt = path.Split('/');
             int status = 200;
             object answer;
             try
             {
-                JsonObject req = JsonNode.Parse(body).AsObject();
-                Console.WriteLine(path + " " + string.Join(" ", req.Select(f => f.Key + "=" + (f.Value == null ? "null" : f.Value.ToJsonString()))));
-                answer = Answer(path, req);
+                if (receipt[0] == "buy" || receipt[0] == "used")
+                {
+                    // IAPHelper's receipt check (IAP_VERIFY_URL): buy|used/<json>/<signature>; a non-empty signature is valid.
+                    Console.WriteLine(WebUtility.UrlDecode(path));
+                    answer = new { result = receipt.Length == 3 && receipt[2] != "" };
+                }
+                else
+                {
+                    JsonObject req = JsonNode.Parse(body).AsObject();
+                    Console.WriteLine(path + " " + string.Join(" ", req.Select(f => f.Key + "=" + (f.Value == null ? "null" : f.Value.ToJsonString()))));
+                    answer = Answer(path, req);
+                }
             }
             catch (Exception e)
             {
