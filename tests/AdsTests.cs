@@ -99,7 +99,7 @@ public class AdsTests
     public void OfferWallButtonsAreLabelledLogThePlaceAndOpenTheirWall()
     {
         TestHost.Reset();
-        Application.LoadLevel(SceneType.Home.ToString());
+        LoadingView.LoadLevelAsync(SceneType.Home);
         EngineHost.Step();
         ShopWindowView.GetInstance().Show();
         EngineHost.Run(1f);

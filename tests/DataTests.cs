@@ -91,9 +91,9 @@ public class DataTests
         int count = AssetBundleManager.Count;
 
         AssetBundleManager.LoadAssetBundle(url, done.Add, progress.Add);
-        EngineHost.Run(0.2f);
+        TestHost.Until(() => done.Count == 1);
         AssetBundleManager.LoadAssetBundle(url, done.Add, progress.Add);
-        EngineHost.Run(0.2f);
+        TestHost.Until(() => done.Count == 2);
 
         Assert.Equal(2, done.Count);
         Assert.Same(done[0], done[1]);
