@@ -225,8 +225,9 @@ public class FacebookManager : MonoBehaviour
 				// do you want to change fb
 				ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.CHANGE_FB,delegate(){ //change
 					// Switching account starts from a new guid so the server creates fresh data
-					// for the Facebook user.
+					// for the Facebook user, and binds the new Facebook user to it.
 					GameGlobal.Guid = System.Guid.NewGuid().ToString();
+					NetWorkData.facebookLogin = 0;
 					NetworkCenter.Login (delegate() {
 						GetFBInfo (delegate() {
 							NetworkCenter.InitialGameData (delegate() {

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Full-screen touch blocker shown while a server request is outstanding.
+/// Full-screen touch blocker in front of every page and window, shown while a server request is
+/// outstanding; NetworkCenter hides it before it shows the NETWORK_ERROR window.
 /// </summary>
 public static class NetWorkMask
 {
@@ -12,7 +13,7 @@ public static class NetWorkMask
         if (_mask == null)
         {
             _mask = new GameObject("NetWorkMask");
-            _mask.transform.position = new Vector3(0, 0, -100);
+            _mask.transform.position = new Vector3(0, 0, -1000);
             Rectangle rect = _mask.AddComponent<Rectangle>();
             rect.width = Screen.width;
             rect.height = Screen.height;

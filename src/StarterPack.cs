@@ -124,6 +124,8 @@ public class StarterPack : MonoBehaviour {
 	
 	public void Hide(){
         SoundManager.GetInstance().Play("back");
+        // A hidden popup no longer answers the back key.
+        BackController.SetBackEvent(null);
         // OnHideEnd runs only when the tween finishes, so the object stays active until then.
         iTween.MoveTo(gameObject, iTween.Hash("y", 720,"easetype", iTween.EaseType.easeInBack, "time", 0.4f, "oncomplete", "OnHideEnd", "ignoretimescale", true));
 	}

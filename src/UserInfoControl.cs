@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the Facebook photo on this object's Sprite once an image exists.
+/// Shows the Facebook photo on this object's Sprite once an image exists; a tap on it opens the
+/// account window.
 /// </summary>
 public class UserInfoControl : MonoBehaviour {
 
@@ -18,6 +19,11 @@ public class UserInfoControl : MonoBehaviour {
 	private TextureRegion _fbRegion;
 
     void Awake() {
+        _bindWindow = PrefabUserWindow;
+        _touchObject = GetComponent<TouchableObject>();
+        _touchObject.SetClickEvent((TouchWrapper obj)=>{
+            ShowBindWindow();
+        });
     }
 
     void Update() {

@@ -52,12 +52,18 @@ public class DataTests
         TestHost.Reset();
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url(TestHost.FreePort()));
         bool called = false;
+        // The mask keeps a window's tap; once the error hides it, the windows take taps again.
+        ConfirmWindow.GetInstance().ShowConfirmWindow("", null);
+        NetWorkMask.Show();
+        TestHost.Tap("ConfirmWindow(Clone)/OkButton");
         NetworkCenter.Login(() => called = true, true, false, true);
-        TestHost.Until(() => GameObject.Find("ConfirmWindow(Clone)") != null);
+        TestHost.Until(() => GameObject.Find("NetWorkMask") == null);
+        TestHost.Tap("ConfirmWindow(Clone)/OkButton");
 
         Assert.False(called);
         Assert.Equal(StaticData.textSettings.NETWORK_ERROR, TestHost.Find("ConfirmWindow(Clone)/Text").GetComponent<NativeTextSprite>().text);
         Assert.Null(GameObject.Find("NetWorkMask"));
+        Assert.NotNull(GameObject.Find("ConfirmWindow(Clone)"));
     }
 
     [Fact]

@@ -152,6 +152,13 @@ public class ShopTests
         StarterPackControl.Show(true);
         Assert.True(pack.transform.Find("Mask").gameObject.activeSelf);
         Assert.Equal(opened + 1, GameFlag.startPackOpenTimes);
+        EngineHost.Run(1f);
+        TestHost.Tap("StartarPacker(Clone)/Close");
+        EngineHost.Run(1f);
+        TestHost.Output.Clear();
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Step();
+        Assert.DoesNotContain("[Sound] back", TestHost.Output.ToString());
     }
 
     [Fact]

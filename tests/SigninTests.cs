@@ -49,7 +49,7 @@ public class SigninTests
             File.WriteAllBytes(Path.Combine(cache, id + ".jpg"), new Texture2D(8, 8).EncodeToPNG());
         }
         const string w = "Menu(Clone)/Account/UserWindow/";
-        TestHost.Find(w).GetComponent<UserInfoWindowControl>().Show();
+        TestHost.Tap("Menu(Clone)/Account/Photo");
         EngineHost.Run(0.5f);
         TestHost.Find(w + "NameInput").GetComponent<UITextInput>().text = "Annie";
         TestHost.Tap(w + "OkButton");
@@ -72,7 +72,9 @@ public class SigninTests
         Assert.True(Active(w + "FacebookDisconnect") && Active(w + "Warning"));
 
         Environment.SetEnvironmentVariable("FB_USER_ID", "1002");
-        TestHost.Tap(w + "FacebookDisconnect");
+        // As the Logo scene starts a linked device: another Facebook user asks to switch.
+        NetWorkData.facebookLogin = 1;
+        FacebookManager.instance.FBLogin(null);
         Assert.Equal(StaticData.textSettings.CHANGE_FB, TestHost.Find("ConfirmWindow(Clone)/Text").GetComponent<NativeTextSprite>().text);
         TestHost.Tap("ConfirmWindow(Clone)/YesButton");
         TestHost.Until(() => NetWorkData.facebookLogin == 1);
