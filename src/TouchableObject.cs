@@ -10,8 +10,7 @@ public class TouchableObject : BaseMonoBehaviour
     public bool isTouchAble = true;
 
     /// <summary>
-    /// A click is an up inside the rectangle no farther than this from the down (a swipe area
-    /// that reads the move in its click handler sets it larger).
+    /// A click is an up inside the rectangle no farther than this from the down.
     /// </summary>
     public float clickDistance = 40f;
 

@@ -1,14 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Scroll list: a drag moves the container along x (along y when vertical) while the items'
-/// extent overflows the list's Rectangle. The list passes its touches on to the items.
+/// Scroll list: a drag moves the container's items (not the list) along x (along y when vertical)
+/// while their extent overflows the list's Rectangle. The list passes its touches on to the items.
 /// </summary>
 [RequireComponent(typeof(TouchableObject))]
 public class UIList : BaseMonoBehaviour
 {
     public UIContainer container;
     public bool vertical;
+
+    private bool _placed;
+    private float _home;
 
     void Awake()
     {
@@ -29,18 +32,40 @@ public class UIList : BaseMonoBehaviour
         }
         float content = n > 1 ? (last - first) * n / (n - 1) : 0;
         float overflow = Mathf.Max(0, content - (vertical ? rectangle.height : rectangle.width));
-        Vector3 p = container.transform.localPosition;
-        float v = Mathf.Clamp(Along(p) + (vertical ? -delta : delta), -overflow, 0);
-        container.transform.localPosition = vertical ? new Vector3(p.x, -v, p.z) : new Vector3(v, p.y, p.z);
+        float p = Scrolled(first);
+        float v = Mathf.Clamp(p + (vertical ? -delta : delta), -overflow, 0);
+        for (int i = 0; i < n; i++)
+        {
+            container[i].transform.localPosition += vertical ? new Vector3(0, p - v, 0) : new Vector3(v - p, 0, 0);
+        }
     }
 
     /// <summary>
-    /// Tweens the container by delta along the list's axis at speed units a second.
+    /// Tweens the items by delta along the list's axis at speed units a second.
     /// </summary>
     public void MoveChildrenByItween(float delta, float speed)
     {
         Vector3 amount = vertical ? new Vector3(0, delta, 0) : new Vector3(delta, 0, 0);
-        iTween.MoveBy(container.gameObject, iTween.Hash("amount", amount, "speed", speed, "easetype", iTween.EaseType.easeOutCubic));
+        // Marks where the items lay before a tween that may be the list's first move.
+        Scrolled(Along(container[0].transform.localPosition));
+        for (int i = 0; i < container.Count; i++)
+        {
+            iTween.MoveBy(container[i], iTween.Hash("amount", amount, "speed", speed, "easetype", iTween.EaseType.easeOutCubic));
+        }
+    }
+
+    /// <summary>
+    /// How far the leading item, now at first along the axis, lies from where it lay when the list
+    /// first moved the items (a removed item leaves its place to the next).
+    /// </summary>
+    private float Scrolled(float first)
+    {
+        if (!_placed)
+        {
+            _placed = true;
+            _home = first;
+        }
+        return first - _home;
     }
 
     /// <summary>

@@ -108,7 +108,8 @@ public class UpdateItemsControl : MonoBehaviour
             }
             
         };
-        touchObj.SetClickEvent(swipe);
+        // On the up, wherever the finger lifts: a long swipe ends outside the area.
+        touchObj.SetUpEvent(swipe);
         for (int i = 0; i < items.Count; i++)
         {
             // A drag that starts on an item is no click for it; it swipes as on the area behind.

@@ -38,7 +38,7 @@ public class MissionTests
         Assert.Equal(maps[0].missions[3].transform, maps[0].selectedAnimation.transform.parent);
         Assert.Equal(1.1f, maps[0].missions[3].transform.localScale.x);
 
-        Vector3 p = view.mapSlideList.transform.position;
+        Vector3 p = maps[0].missions[3].transform.position;
         TestHost.Touch(p, TouchPhase.Began);
         TestHost.Touch(p + new Vector3(-400, 0, 0), TouchPhase.Moved);
         TestHost.Touch(p + new Vector3(-400, 0, 0), TouchPhase.Ended);

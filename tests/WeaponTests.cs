@@ -57,9 +57,10 @@ public class WeaponTests
         Assert.False(main[0].transform.Find("OwnedTag").gameObject.activeSelf);
         Assert.Equal(main[0].transform, TestHost.Find(Ui + "GunlistBottom").GetComponent<GunListControl>().mainGunSelect.transform.parent);
 
-        // A vertical drag on an item scrolls and selects nothing.
+        // A vertical drag on an item scrolls the items, not the list, and selects nothing.
         Drag(main[1].transform.Find("TouchObj"), 40);
         Assert.Equal(GunType.Assault_Rifle, WeaponUIControl.selectedMainGun);
+        Assert.Equal((-10f, 50f), (TestHost.Find(Ui + "GunlistBottom/MainGunList").transform.position.y, main[1].transform.position.y));
 
         Vector3 p = main[2].transform.Find("TouchObj").position;
         TestHost.Touch(p, TouchPhase.Began);
@@ -92,7 +93,7 @@ public class WeaponTests
         Assert.Equal(GunType.Eagle_Eye, WeaponUIControl.selectedMainGun);
 
         HomeUIController.SelectGun(GunType.Ray_Gun);
-        Drag(area, 100);
+        Drag(area, 200);
         Assert.Equal(GunType.Frost_Beam, WeaponUIControl.selectedSubGun);
         Drag(area, -100);
         Drag(area, -100);
