@@ -38,7 +38,9 @@ public class FinishTests
         Battle(100401, 160, 40, 30);
         NoticeAndActivityData.dailyTaskList = new List<DailyTask>(); // static: earlier tests leave five
         NetworkCenter.InitialGameData(null, false);
+        GameGlobal.SetTimeScale(false); // the battle waits for the reply, however long it takes
         TestHost.Until(() => NoticeAndActivityData.dailyTaskList.Count == 5);
+        GameGlobal.SetTimeScale(true);
         NoticeAndActivityData.killZombieTotalAmount = 50;
         GameGlobal.killZombieAmount = 50;
         int coins = UserInformation.coins;
