@@ -56,12 +56,15 @@ public class AssetBundleManager
 		if (onProgress != null)
 			onProgress (1);
 		
-		// On error, or if adding fails because a concurrent load already stored the same URL,
-		// onDone is never called.
+		// On error onDone gets null; if adding fails because a concurrent load already stored the
+		// same URL, onDone is never called.
 		try {	
 			if(www.error==null){
 				_assetMap.Add (url,www.assetBundle);
 				onDone(www.assetBundle);
+			}
+			else{
+				onDone(null);
 			}
 		}catch{	
 		}

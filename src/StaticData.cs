@@ -35,7 +35,7 @@ public static class StaticData
         IDEncrypt.IDEncrypt.toByteArray(bytes, 0, GameGlobal.FeedbackId, 4);
         string idStr = IDEncrypt.ZBase32Encoder.Encode(bytes);
 
-        // The text is added to the mailto link as it is, without URL encoding.
+        // Subject and body are URL-encoded for the mailto link.
         string body = "Country: " + PlatformUtil.country + "\nDevice Model: " + SystemInfo.deviceModel + "\nDevice MemorySize: " + SystemInfo.systemMemorySize + "\nOS: " + SystemInfo.operatingSystem + "\nGameVersion: " + "1.0.7"
         + "\nLanguage: " + Application.systemLanguage + "\n\t\tIf you think our game has any problems or if you experience the game crashing, please add the following file as an attachment and let us know: \"sdcard/android/data/com.lantevan.zet/file/log/zombie_evil2_log.txt\" \n***************PLEASE DON'T DELETE INFO ABOVE*************\n";
 
@@ -43,7 +43,7 @@ public static class StaticData
         SoundManager.GetInstance().Play("button", 1.0f);
         // This only opens the device's mail app with the text filled in; nothing is sent until the
         // user sends it.
-        Application.OpenURL("mailto:feedback@support.example?subject=" + mailSubject + "&body=" + body);		
+        Application.OpenURL("mailto:feedback@support.example?subject=" + Uri.EscapeDataString(mailSubject) + "&body=" + Uri.EscapeDataString(body));		
 	}
     public static void Sendmail()
     {

@@ -56,7 +56,8 @@ public class AndroidAdmob
 
     private static void RunOnUiThread(Action onRun)
     {
-        using (var activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity"))
+        using (var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (var activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
         {
             activity.Call("runOnUiThread", new AndroidJavaRunnable(onRun.Invoke));
         }

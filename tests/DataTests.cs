@@ -82,7 +82,7 @@ public class DataTests
     }
 
     [Fact]
-    public void BundleIsCachedByUrlUnloadedAndABadUrlGivesNoCallback()
+    public void BundleIsCachedByUrlUnloadedAndABadUrlGivesNull()
     {
         TestHost.Reset();
         string zip = Path.Combine(Path.GetTempPath(), "bundle-" + Guid.NewGuid().ToString("N") + ".zip");
@@ -113,8 +113,8 @@ public class DataTests
         Assert.Equal(count, AssetBundleManager.Count);
 
         AssetBundleManager.LoadAssetBundle(url + ".missing", done.Add);
-        EngineHost.Run(0.2f);
-        Assert.Equal(2, done.Count);
+        TestHost.Until(() => done.Count == 3);
+        Assert.Null(done[2]);
         Assert.Equal(count, AssetBundleManager.Count);
     }
 

@@ -50,7 +50,7 @@ public class SettingsTests
         string output = TestHost.Output.ToString();
         Assert.Contains("store/apps/details?id=com.lantevan.zet", output);
         Assert.Contains("OpenURL: http://content.example/ZEO/Cover.htm", output);
-        Assert.Contains("mailto:feedback@support.example?subject=", output);
+        Assert.Contains("mailto:feedback@support.example?subject=Feedback%20Of%20Zombie%20Storm&body=Country%3A%20", output);
 
         TestHost.Tap(root + "Cancle");
         EngineHost.Run(1f);
