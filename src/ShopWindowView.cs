@@ -228,12 +228,12 @@ public class ShopWindowView : MonoBehaviour
     private void InitPackageItem()
     {
         // Only packages not yet bought are created. buyPackage counts the bought packages, and
-        // positions keep the original slot spacing.
+        // the first one left takes the first slot, as after a purchase removes the bought ones.
         for (int i = PlayerPrefControler.buyPackage; i < 3; i++)
         {
             var item = (GameObject.Instantiate(goodsItemPrefab)).GetComponent<GoodsItem>();
             item.transform.parent = packageList.container.transform;
-            item.transform.localPosition = new Vector3(-450 + 290 * i, 45, 0);
+            item.transform.localPosition = new Vector3(-450 + 290 * (i - PlayerPrefControler.buyPackage), 45, 0);
             packageList.container.AddItem(item.gameObject);
             item.Initial(GoodsType.Package, i);
         }

@@ -91,6 +91,7 @@ public class ShopTests
         Assert.Equal(four, Texts(shop.buyList));
 
         shop = OpenShop(() => PlayerPrefControler.buyPackage = 1);
+        Assert.Equal("-450|-160|130", string.Join("|", Tiles(shop.packageList).Select(t => t.transform.localPosition.x)));
         buy(16);
         Assert.Equal("Advanced Pack|Master Pack", string.Join("|", Tiles(shop.packageList).Select(t => t.title.text)));
         buy(15);
