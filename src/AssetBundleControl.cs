@@ -20,9 +20,9 @@ public class AssetBundleControl : MonoBehaviour
 	{
 		using (WWW www = new WWW(_bundleURL)) {
 			yield return www;
-			// Runs even when the download failed, so a failed download can write empty or partial
-			// bytes.
-			File.WriteAllBytes (_loaclPath, www.bytes);
+			// A failed download leaves the local file as it was.
+			if (www.error == null)
+				File.WriteAllBytes (_loaclPath, www.bytes);
 		}
 	}
 }

@@ -56,18 +56,20 @@ public class AssetBundleManager
 		if (onProgress != null)
 			onProgress (1);
 		
-		// On error onDone gets null; if adding fails because a concurrent load already stored the
-		// same URL, onDone is never called.
+		// On error onDone gets null; a concurrent load that already stored the same URL hands on
+		// the stored bundle.
 		try {	
 			if(www.error==null){
-				_assetMap.Add (url,www.assetBundle);
-				onDone(www.assetBundle);
+				if(!Contains(url))
+					_assetMap.Add (url,www.assetBundle);
+				onDone(_assetMap[url]);
 			}
 			else{
 				onDone(null);
 			}
 		}catch{	
 		}
+		www.Dispose();
 	}
 
 	public static void Unload(AssetBundle bundle, bool unloadAll)

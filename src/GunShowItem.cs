@@ -201,7 +201,7 @@ public class GunShowItem : MonoBehaviour
         else
         {
             ownedTag.SetActive(false);
-            lockIcon.SetActive(false);
+            lockIcon.SetActive(true);
             ShaderAssetManager.ChangeSpriteShader(image, ShaderName.GreyScale);
         }
         // Equipped overrides owned: an equipped gun shows only the equipped tag.

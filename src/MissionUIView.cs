@@ -169,8 +169,8 @@ public class MissionUIView : UnityEngine.MonoBehaviour
 			this.selectedRegionBar.transform.position = this._regionCells[GameGlobal.currentRegion - 10].transform.position + new UnityEngine.Vector3(0f, 0f, -0.1f);
 			this.selectedRegionText.text = "REGION " + (GameGlobal.currentRegion - 9);
 			this.regionName.text = MissionData.GetRegionName(GameGlobal.currentRegion);
-			// A last digit under 4 forces the key mission.
-			if (MissionData.GetUnlockedKeyIDByRegion(GameGlobal.currentRegion) % 10 < 4)
+			// Key progress under 4 forces the key mission.
+			if (MissionData.GetUnlockedKeyIDByRegion(GameGlobal.currentRegion) % 100 < 4)
 			{
 				MissionUIControler.SelectMissionBySeries(MissionSeriesType.Key_Mission);
 			}

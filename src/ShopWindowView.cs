@@ -346,11 +346,12 @@ public class ShopWindowView : MonoBehaviour
         isActive = false;
         gameObject.SetActive(false);
 
-        if(_eventOnHide != null)
-        {
-            _eventOnHide();
-        }
-
+        // Cleared before the call, so a callback that reopens the shop keeps its new callback.
+        System.Action eventOnHide = _eventOnHide;
         _eventOnHide = null;
+        if(eventOnHide != null)
+        {
+            eventOnHide();
+        }
     }
 }

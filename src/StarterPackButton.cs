@@ -33,6 +33,9 @@ public class StarterPackButton : BaseMonoBehaviour {
 			this.gameObject.SetActive(true);
 			sprite.SetImageRegion(textures[StarterPack.GetCurrentPackageIndex()]);
 		}
+		if(TutorialsControler.GetCurrentStep() < 6 ){
+			this.gameObject.SetActive(false);
+		}
 	}
 	
 	private void HidePackage() {

@@ -35,15 +35,18 @@ public class WeaponImageMoveView : BaseMonoBehaviour
         }
         else if (transform.localPosition.y < -deltaX)
         {
-            // At each bottom turn the horizontal drift factor gets a new size between 0.3 and 0.8
-            // and flips sign, so the sideways drift alternates.
+            // At each bottom turn, once, the horizontal drift factor gets a new size between 0.3
+            // and 0.8 and flips sign, so the sideways drift alternates.
             if (_flag >= 0.9)
             {
-                if (_k > 0)
-                    _k = UnityEngine.Random.Range(0.3f, 0.8f);
-                else
-                    _k = UnityEngine.Random.Range(-0.8f, -0.3f);
-                _k = -_k;
+                if (_flag < 1)
+                {
+                    if (_k > 0)
+                        _k = UnityEngine.Random.Range(0.3f, 0.8f);
+                    else
+                        _k = UnityEngine.Random.Range(-0.8f, -0.3f);
+                    _k = -_k;
+                }
                 _flag = 1;
             }
             else _flag += 0.1f;

@@ -53,7 +53,7 @@ public class ZombieGift : MonoBehaviour
                 break;
             case ZombieGiftType.Soul:
                 _targetPosition = new Vector3(-49,216,-171);
-                float scale = amount/30;
+                float scale = amount/30f;
 
                 if (scale > 2)
                 {

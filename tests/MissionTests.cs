@@ -43,9 +43,9 @@ public class MissionTests
         TestHost.Touch(p + new Vector3(-400, 0, 0), TouchPhase.Moved);
         TestHost.Touch(p + new Vector3(-400, 0, 0), TouchPhase.Ended);
         EngineHost.Run(0.5f);
-        // Region 11's next key mission, 13, ends in 3: key is forced.
-        Assert.Equal(110113, GameGlobal.currentTaskID);
-        Assert.Equal("REGION 2 Cairo 13/20", view.selectedRegionText.text + " " + view.regionName.text + " " + view.info.unlockNumber.text);
+        // Region 11's key progress, 13, has the raid open: the raid stays selected.
+        Assert.Equal(110401, GameGlobal.currentTaskID);
+        Assert.Equal("REGION 2 Cairo Today Chances: 5/5", view.selectedRegionText.text + " " + view.regionName.text + " " + view.info.unlockNumber.text);
         Assert.Equal(view.regionBarWrapper.transform.GetChild(2).position.x, view.selectedRegionBar.transform.position.x);
     }
 
