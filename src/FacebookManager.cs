@@ -84,8 +84,9 @@ public class FacebookManager : MonoBehaviour
 	}
 	public void FBInit()
 	{
-		// The timeout coroutine measures from this moment.
+		// The timeout coroutine measures from this moment; a new attempt clears an earlier timeout.
 		_logonStartTime = Time.time;
+		_logonTimeout = false;
 		FB.Init (OnInitComplete, OnHideUnity, null);
 		StartCoroutine ("facebookLogonTimeoutCheck");
 	}
@@ -99,8 +100,8 @@ public class FacebookManager : MonoBehaviour
 		}
 		if(!_init)
 		{
-			// Once set, a late OnInitComplete returns early, so a slow init never starts a login
-			// after the error dialog.
+			// Until the next FBInit, a late OnInitComplete returns early, so a slow init never
+			// starts a login after the error dialog.
 			_logonTimeout = true;
 			if(LoadingView.currentScene == SceneType.Logo)
 			{

@@ -87,6 +87,13 @@ public class SigninTests
     public void FailedLoginSaysConnectErrorOnlyOnTheLogoScene()
     {
         Home();
+        // A fresh manager's init times out: its late end starts no login, a later login starts again.
+        UnityEngine.Object.Destroy(FacebookManager.instance.gameObject);
+        EngineHost.Step();
+        FacebookManager.instance.StartCoroutine("facebookLogonTimeoutCheck");
+        EngineHost.Run(10f);
+        FacebookManager.instance.OnInitComplete();
+        Assert.DoesNotContain("FB.Login", TestHost.Output.ToString());
         int fallback = 0;
         FacebookManager.instance.delegateFBLogonField += () => fallback++;
         FacebookManager.instance.FBLogin(null);
