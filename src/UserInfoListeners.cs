@@ -13,8 +13,7 @@ public class UserInfoListeners {
     {
         if (delegateUserinfoChange != null)
         {
-            // The bound flag and the logout reset are set only when a handler is present; with no
-            // subscribers, no state changes.
+            // The bound flag is set only when a handler is present.
             _isBindFacebook = true;
             delegateUserinfoChange();
         }
@@ -24,10 +23,11 @@ public class UserInfoListeners {
     
     public static void LogouFB()
     {
+        // Sets facebookLogin to 0 also with no handler, and before the handlers run, so they see
+        // the logged-out state.
+        NetWorkData.facebookLogin = 0;
         if (delegateUserLogoutFB != null)
         {
-            // Sets facebookLogin to 0 before the handlers run, so they see the logged-out state.
-            NetWorkData.facebookLogin = 0;
             delegateUserLogoutFB();
         }
     }

@@ -81,6 +81,11 @@ public class SigninTests
         Assert.NotEqual(guid, GameGlobal.Guid);
         Assert.Equal(GameGlobal.Guid, GameGlobal.dictionaryFBtoGuid["1002"]);
         Assert.Equal("1002", FacebookManager.instance.facebookId);
+
+        // Off Home no window listens; the logout still unlinks.
+        Application.LoadLevel(SceneType.BootStrap.ToString());
+        FacebookManager.instance.FBLogout();
+        Assert.Equal(0, NetWorkData.facebookLogin);
     }
 
     [Fact]
