@@ -299,9 +299,9 @@ public class FacebookManager : MonoBehaviour
 		Debug.LogError("facebook callback:  " + result.Text);
 		JsonData jsonObj = JsonMapper.ToObject (result.Text);
 
-		// Expects the Graph response to hold a "data" array; a missing key or malformed text
-		// throws here.
-		JsonData jsonFriends = jsonObj ["data"];
+		// An error or empty reply holds no "data" array and counts as no friends, so the login
+		// chain goes on; text that is no JSON still throws here.
+		JsonData jsonFriends = jsonObj.ContainsKey ("data") ? jsonObj ["data"] : JsonMapper.ToObject ("[]");
 
 		NetWorkData.UpdateFBFriends = new com.lantevan.Friend.RequestUpdateFBFriends ();
 
@@ -497,6 +497,11 @@ public class FacebookManager : MonoBehaviour
 	private void GetNameCallback (FBResult result)
 	{
 		JsonData jsonObj = JsonMapper.ToObject (result.Text);
+		// An error or empty reply holds no name; the name stays as it was.
+		if (!jsonObj.ContainsKey ("name"))
+		{
+			return;
+		}
 		Debug.LogError ("facebook name:  " + jsonObj ["name"].ToString ());
 
 		NetWorkData.FBName = jsonObj ["name"].ToString ();

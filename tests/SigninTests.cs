@@ -72,6 +72,8 @@ public class SigninTests
         Assert.True(Active(w + "FacebookDisconnect") && Active(w + "Warning"));
 
         Environment.SetEnvironmentVariable("FB_USER_ID", "1002");
+        // The name and friends requests fail: the login goes on.
+        Directory.Delete(graph, true);
         // As the Logo scene starts a linked device: another Facebook user asks to switch.
         NetWorkData.facebookLogin = 1;
         FacebookManager.instance.FBLogin(null);
