@@ -385,7 +385,11 @@ public class FacebookManager : MonoBehaviour
 
 			byte[] pngData = picture.texture.EncodeToPNG();
 
-			File.WriteAllBytes(filePath, pngData);
+			// A failed download's placeholder is not cached, so the next login downloads again.
+			if(picture.error == null)
+			{
+				File.WriteAllBytes(filePath, pngData);
+			}
 			TextureRegion textRegion = new TextureRegion();
 			textRegion.Init(picture.texture,new Shader[]{ShaderAssetManager.Load("TransColorZGreater",typeof(Shader)) as Shader});
 			NetWorkData.FBImage = textRegion.texture;
@@ -441,7 +445,9 @@ public class FacebookManager : MonoBehaviour
 
 					byte[] pngData = picture.texture.EncodeToPNG ();
 
-					File.WriteAllBytes (filePath, pngData);
+					if (picture.error == null) {
+						File.WriteAllBytes (filePath, pngData);
+					}
 
 					Shader shader = (Shader)ShaderAssetManager.Load("TransColorZGreater",typeof(Shader));
 					Shader shader1 = (Shader)ShaderAssetManager.Load("UnlitTransparentVertexColor",typeof(Shader));

@@ -44,7 +44,7 @@ public class SigninTests
         Environment.SetEnvironmentVariable("FB_USER_ID", "1001");
         string cache = Path.Combine(Application.persistentDataPath, "Cache/Facebook");
         Directory.CreateDirectory(cache);
-        foreach (string id in new[] { "1001", "1002" })
+        foreach (string id in new[] { "1001" })
         {
             File.WriteAllBytes(Path.Combine(cache, id + ".jpg"), new Texture2D(8, 8).EncodeToPNG());
         }
@@ -72,17 +72,20 @@ public class SigninTests
         Assert.True(Active(w + "FacebookDisconnect") && Active(w + "Warning"));
 
         Environment.SetEnvironmentVariable("FB_USER_ID", "1002");
-        // The name and friends requests fail: the login goes on.
+        // The name, friends and picture requests fail: the login goes on, the failure is not cached.
         Directory.Delete(graph, true);
+        Environment.SetEnvironmentVariable("FB_GRAPH_URL", "http://127.0.0.1:" + TestHost.FreePort() + "/");
+        NetWorkData.FBImage = null;
         // As the Logo scene starts a linked device: another Facebook user asks to switch.
         NetWorkData.facebookLogin = 1;
         FacebookManager.instance.FBLogin(null);
         Assert.Equal(StaticData.textSettings.CHANGE_FB, TestHost.Find("ConfirmWindow(Clone)/Text").GetComponent<NativeTextSprite>().text);
         TestHost.Tap("ConfirmWindow(Clone)/YesButton");
-        TestHost.Until(() => NetWorkData.facebookLogin == 1);
+        TestHost.Until(() => NetWorkData.facebookLogin == 1 && NetWorkData.FBImage != null);
         Assert.NotEqual(guid, GameGlobal.Guid);
         Assert.Equal(GameGlobal.Guid, GameGlobal.dictionaryFBtoGuid["1002"]);
         Assert.Equal("1002", FacebookManager.instance.facebookId);
+        Assert.False(File.Exists(Path.Combine(cache, "1002.jpg")));
 
         // Off Home no window listens; the logout still unlinks.
         Application.LoadLevel(SceneType.BootStrap.ToString());

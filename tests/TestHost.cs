@@ -32,7 +32,7 @@ public static class TestHost
         AndroidIab.SetPaidForTest(false);
         GameGlobal.isBackEnable = true;
         HomeUIController.homeState = UIViewState.Home;
-        foreach (string v in new[] { "GAME_SERVER_URL", "IAP_VERIFY_URL", "FB_USER_ID", "FB_GRAPH_DIR", "SMTP_HOST", "SMTP_PORT" })
+        foreach (string v in new[] { "GAME_SERVER_URL", "IAP_VERIFY_URL", "FB_USER_ID", "FB_GRAPH_DIR", "FB_GRAPH_URL", "SMTP_HOST", "SMTP_PORT" })
         {
             Environment.SetEnvironmentVariable(v, null);
         }
