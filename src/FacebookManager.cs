@@ -390,7 +390,7 @@ public class FacebookManager : MonoBehaviour
 			{
 				File.WriteAllBytes(filePath, pngData);
 			}
-			TextureRegion textRegion = new TextureRegion();
+			TextureRegion textRegion = ScriptableObject.CreateInstance<TextureRegion>();
 			textRegion.Init(picture.texture,new Shader[]{ShaderAssetManager.Load("TransColorZGreater",typeof(Shader)) as Shader});
 			NetWorkData.FBImage = textRegion.texture;
 
@@ -452,7 +452,7 @@ public class FacebookManager : MonoBehaviour
 					Shader shader = (Shader)ShaderAssetManager.Load("TransColorZGreater",typeof(Shader));
 					Shader shader1 = (Shader)ShaderAssetManager.Load("UnlitTransparentVertexColor",typeof(Shader));
 					
-					TextureRegion textRegion = new TextureRegion();
+					TextureRegion textRegion = ScriptableObject.CreateInstance<TextureRegion>();
 					
 					textRegion.Init(picture.texture,new Shader[]{shader,shader1});
 
