@@ -84,8 +84,9 @@ public class FacebookManager : MonoBehaviour
 	}
 	public void FBInit()
 	{
-		// The timeout coroutine measures from this moment.
+		// The timeout coroutine measures from this moment; a new attempt clears an earlier timeout.
 		_logonStartTime = Time.time;
+		_logonTimeout = false;
 		FB.Init (OnInitComplete, OnHideUnity, null);
 		StartCoroutine ("facebookLogonTimeoutCheck");
 	}
@@ -99,8 +100,8 @@ public class FacebookManager : MonoBehaviour
 		}
 		if(!_init)
 		{
-			// Once set, a late OnInitComplete returns early, so a slow init never starts a login
-			// after the error dialog.
+			// Until the next FBInit, a late OnInitComplete returns early, so a slow init never
+			// starts a login after the error dialog.
 			_logonTimeout = true;
 			if(LoadingView.currentScene == SceneType.Logo)
 			{
@@ -298,9 +299,9 @@ public class FacebookManager : MonoBehaviour
 		Debug.LogError("facebook callback:  " + result.Text);
 		JsonData jsonObj = JsonMapper.ToObject (result.Text);
 
-		// Expects the Graph response to hold a "data" array; a missing key or malformed text
-		// throws here.
-		JsonData jsonFriends = jsonObj ["data"];
+		// An error or empty reply holds no "data" array and counts as no friends, so the login
+		// chain goes on; text that is no JSON still throws here.
+		JsonData jsonFriends = jsonObj.ContainsKey ("data") ? jsonObj ["data"] : JsonMapper.ToObject ("[]");
 
 		NetWorkData.UpdateFBFriends = new com.lantevan.Friend.RequestUpdateFBFriends ();
 
@@ -384,8 +385,12 @@ public class FacebookManager : MonoBehaviour
 
 			byte[] pngData = picture.texture.EncodeToPNG();
 
-			File.WriteAllBytes(filePath, pngData);
-			TextureRegion textRegion = new TextureRegion();
+			// A failed download's placeholder is not cached, so the next login downloads again.
+			if(picture.error == null)
+			{
+				File.WriteAllBytes(filePath, pngData);
+			}
+			TextureRegion textRegion = ScriptableObject.CreateInstance<TextureRegion>();
 			textRegion.Init(picture.texture,new Shader[]{ShaderAssetManager.Load("TransColorZGreater",typeof(Shader)) as Shader});
 			NetWorkData.FBImage = textRegion.texture;
 
@@ -440,12 +445,14 @@ public class FacebookManager : MonoBehaviour
 
 					byte[] pngData = picture.texture.EncodeToPNG ();
 
-					File.WriteAllBytes (filePath, pngData);
+					if (picture.error == null) {
+						File.WriteAllBytes (filePath, pngData);
+					}
 
 					Shader shader = (Shader)ShaderAssetManager.Load("TransColorZGreater",typeof(Shader));
 					Shader shader1 = (Shader)ShaderAssetManager.Load("UnlitTransparentVertexColor",typeof(Shader));
 					
-					TextureRegion textRegion = new TextureRegion();
+					TextureRegion textRegion = ScriptableObject.CreateInstance<TextureRegion>();
 					
 					textRegion.Init(picture.texture,new Shader[]{shader,shader1});
 
@@ -496,6 +503,11 @@ public class FacebookManager : MonoBehaviour
 	private void GetNameCallback (FBResult result)
 	{
 		JsonData jsonObj = JsonMapper.ToObject (result.Text);
+		// An error or empty reply holds no name; the name stays as it was.
+		if (!jsonObj.ContainsKey ("name"))
+		{
+			return;
+		}
 		Debug.LogError ("facebook name:  " + jsonObj ["name"].ToString ());
 
 		NetWorkData.FBName = jsonObj ["name"].ToString ();
