@@ -44,10 +44,7 @@ public class SigninTests
         Environment.SetEnvironmentVariable("FB_USER_ID", "1001");
         string cache = Path.Combine(Application.persistentDataPath, "Cache/Facebook");
         Directory.CreateDirectory(cache);
-        foreach (string id in new[] { "1001" })
-        {
-            File.WriteAllBytes(Path.Combine(cache, id + ".jpg"), new Texture2D(8, 8).EncodeToPNG());
-        }
+        File.WriteAllBytes(Path.Combine(cache, "1001.jpg"), new Texture2D(8, 8).EncodeToPNG());
         const string w = "Menu(Clone)/Account/UserWindow/";
         TestHost.Tap("Menu(Clone)/Account/Photo");
         EngineHost.Run(0.5f);
