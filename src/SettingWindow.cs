@@ -13,7 +13,7 @@ public class SettingWindow : MonoBehaviour {
 
     private TouchableObject _likeButton;
 
-    private TouchableObject _cancle;
+    private TouchableObject _cancel;
     private TouchableObject _exit;
 
     private BaseButton _close;
@@ -66,7 +66,7 @@ public class SettingWindow : MonoBehaviour {
     private void SetUserinfoListener() {
         UserInfoListeners.delegateUserinfoChange += HadBindFacebook;
         UserInfoListeners.delegateUserLogoutFB += LogoutFacebook;
-        UserInfoListeners.delegateGooglePlusLogon += GoolgeLogon;
+        UserInfoListeners.delegateGooglePlusLogon += GoogleLogon;
         UserInfoListeners.delegateGooglePlusLogout += GoogleLogout;
     }
 
@@ -77,7 +77,7 @@ public class SettingWindow : MonoBehaviour {
     void OnDestroy() {
         UserInfoListeners.delegateUserinfoChange -= HadBindFacebook;
         UserInfoListeners.delegateUserLogoutFB -= LogoutFacebook;
-        UserInfoListeners.delegateGooglePlusLogon -= GoolgeLogon;
+        UserInfoListeners.delegateGooglePlusLogon -= GoogleLogon;
         UserInfoListeners.delegateGooglePlusLogout -= GoogleLogout;
     }
 
@@ -116,14 +116,14 @@ public class SettingWindow : MonoBehaviour {
     }
 
     private void InitCancel() {
-        _cancle = transform.Find("Cancle").GetComponent<TouchableObject>();
-        _cancle.transform.Find("Text").GetComponent<NativeTextSprite>().text = StaticData.textSettings.BUTTON_CANCEL;
-        _cancle.SetClickEvent(delegate(TouchWrapper obj) {
+        _cancel = transform.Find("Cancle").GetComponent<TouchableObject>();
+        _cancel.transform.Find("Text").GetComponent<NativeTextSprite>().text = StaticData.textSettings.BUTTON_CANCEL;
+        _cancel.SetClickEvent(delegate(TouchWrapper obj) {
             Hide();
         });
     }
 
-    private void GoolgeLogon() {
+    private void GoogleLogon() {
         NetWorkData.googleLogin = 1;
     }
 
