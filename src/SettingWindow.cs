@@ -266,7 +266,7 @@ public class SettingWindow : MonoBehaviour {
         NativeTextSprite offText = transform.Find("Sound/Bottom/Off").GetComponent<NativeTextSprite>();
         transform.Find("Sound/Text").GetComponent<NativeTextSprite>().text = StaticData.textSettings.MUSIC;
         _soundSwitch = transform.Find("Sound/Button").GetComponent<TouchableObject>();
-        TouchableObject _soundTouch = transform.Find("Sound/Touch").GetComponent<TouchableObject>();
+        TouchableObject soundTouch = transform.Find("Sound/Touch").GetComponent<TouchableObject>();
 
         // Switch track runs from x 43 (sound off) to x 98 (sound on); the handle starts at the end
         // matching the current mute state.
@@ -309,7 +309,7 @@ public class SettingWindow : MonoBehaviour {
         });
 
         // Tapping the wider Touch area toggles without dragging.
-        _soundTouch.SetClickEvent(delegate (TouchWrapper obj) {
+        soundTouch.SetClickEvent(delegate (TouchWrapper obj) {
             SetSoundState();
             offText.textMesh.Color = new Color(0, 0, 0, Mathf.Pow((98 - _soundSwitch.transform.localPosition.x) / 55, 3));
             onText.textMesh.Color = new Color(0, 0, 0, Mathf.Pow((_soundSwitch.transform.localPosition.x - 43) / 55, 3));
@@ -335,7 +335,7 @@ public class SettingWindow : MonoBehaviour {
         NativeTextSprite offText = transform.Find("Notification/Bottom/Off").GetComponent<NativeTextSprite>();
 
         _notificationSwitch = transform.Find("Notification/Button").GetComponent<TouchableObject>();
-        TouchableObject _notificationTouch = transform.Find("Notification/Touch").GetComponent<TouchableObject>();
+        TouchableObject notificationTouch = transform.Find("Notification/Touch").GetComponent<TouchableObject>();
 
         transform.Find("Notification/Text").GetComponent<NativeTextSprite>().text = StaticData.textSettings.NOTIFICATION_BUTTON;
 
@@ -372,7 +372,7 @@ public class SettingWindow : MonoBehaviour {
             onText.textMesh.Color = new Color(0, 0, 0, Mathf.Pow((_notificationSwitch.transform.localPosition.x - 114) / 56, 3));
         });
 
-        _notificationTouch.SetClickEvent(delegate (TouchWrapper obj) {
+        notificationTouch.SetClickEvent(delegate (TouchWrapper obj) {
             SetNotificationState();
             offText.textMesh.Color = new Color(0, 0, 0, Mathf.Pow((170 - _notificationSwitch.transform.localPosition.x) / 56, 3));
             onText.textMesh.Color = new Color(0, 0, 0, Mathf.Pow((_notificationSwitch.transform.localPosition.x - 114) / 56, 3));
