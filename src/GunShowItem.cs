@@ -12,17 +12,17 @@ public class GunShowItem : MonoBehaviour
     public GameObject discountTag;
     public GameObject lockIcon;
     
-    private NativeTextSprite _name;
+    private NativeTextSprite _gunNameText;
 
-    private NativeTextSprite name
+    private NativeTextSprite gunNameText
     {
         get
         {
-            if (_name == null)
+            if (_gunNameText == null)
             {
-                _name = transform.Find("GunName").GetComponent<NativeTextSprite>();
+                _gunNameText = transform.Find("GunName").GetComponent<NativeTextSprite>();
             }
-            return _name;
+            return _gunNameText;
         }
     }
 
@@ -159,7 +159,7 @@ public class GunShowItem : MonoBehaviour
     {
         // Underscores in the enum name become spaces for display, e.g. a name like A_B shows as "A
         // B".
-        name.text = type.ToString().Replace("_", " ");
+        gunNameText.text = type.ToString().Replace("_", " ");
         image.SetImageRegion(GunDataSettings.GetGunBigImageByID((int)type));
         _gunType = type;
         // _gunType must be set before SetGunState, which reads the field rather than its argument.
@@ -221,7 +221,7 @@ public class GunShowItem : MonoBehaviour
         location.GetComponent<RectMesh>().Color=color;
         locationText.GetComponent<TextMeshWrapper>().Color =color;
         cateGory.GetComponent<RectMesh>().Color = color;
-        name.GetComponent<TextMeshWrapper>().Color =color;
+        gunNameText.GetComponent<TextMeshWrapper>().Color =color;
     }
 
 }
