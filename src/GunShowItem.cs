@@ -58,18 +58,18 @@ public class GunShowItem : MonoBehaviour
 
     private GunType _gunType;
 
-    private GameObject _cateGory;
+    private GameObject _categoryObject;
 
-    private GameObject cateGory
+    private GameObject categoryObject
     {
         get
         {
-            if (_cateGory == null)
+            if (_categoryObject == null)
             {
                 
-                _cateGory = transform.Find("Category").gameObject;
+                _categoryObject = transform.Find("Category").gameObject;
             }
-            return _cateGory;
+            return _categoryObject;
         }
     }
 
@@ -135,16 +135,16 @@ public class GunShowItem : MonoBehaviour
         }
     }
 
-    private NativeTextSprite _disCountText;
-    private NativeTextSprite disCountText
+    private NativeTextSprite _discountText;
+    private NativeTextSprite discountText
     {
         get
         {
-            if (_disCountText == null)
+            if (_discountText == null)
             {
-                _disCountText = discountTag.transform.FindChild("Text").GetComponent<NativeTextSprite>();
+                _discountText = discountTag.transform.FindChild("Text").GetComponent<NativeTextSprite>();
             }
-            return _disCountText;
+            return _discountText;
         }
     }
 
@@ -174,7 +174,7 @@ public class GunShowItem : MonoBehaviour
         if (MissionData.unlockRegion >=data.startDiscountRegion)
         {
             discountTag.SetActive(true);
-            disCountText.text = data.discount + "%";
+            discountText.text = data.discount + "%";
         }
         else
         {
@@ -220,7 +220,7 @@ public class GunShowItem : MonoBehaviour
     {
         location.GetComponent<RectMesh>().Color=color;
         locationText.GetComponent<TextMeshWrapper>().Color =color;
-        cateGory.GetComponent<RectMesh>().Color = color;
+        categoryObject.GetComponent<RectMesh>().Color = color;
         gunNameText.GetComponent<TextMeshWrapper>().Color =color;
     }
 
