@@ -10,7 +10,7 @@ public class Friend
 	
 	private string _fbImageUrl;
 	
-	private TextureRegion _fbImge;
+	private TextureRegion _fbImage;
 
 	/// <summary>
 	/// Stored as a string, not a bool.
@@ -39,11 +39,11 @@ public class Friend
 	
 	public TextureRegion facebookImage {
 		get {
-			return _fbImge;
+			return _fbImage;
 		}
 		
 		set {
-			_fbImge = value;
+			_fbImage = value;
 		}
 	}
 
