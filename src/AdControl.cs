@@ -43,7 +43,7 @@ public class AdControl : MonoBehaviour
 	}
 	
 	const float SLIDE_WIDTH = 547;
-	const float SLIDE_HIGHT = 108;
+	const float SLIDE_HEIGHT = 108;
 	
 	bool _isShowSlideAd;
 	
@@ -109,7 +109,7 @@ public class AdControl : MonoBehaviour
 
 		// Position is divided by scale so the right edge sits at 80% of screen width and the top
 		// edge at screen top.
-		slideAd.transform.position = new Vector3((Screen.width  * 0.8f - SLIDE_WIDTH * slideAd.scale) / slideAd.scale,(Screen.height - SLIDE_HIGHT*slideAd.scale) / slideAd.scale,0f);
+		slideAd.transform.position = new Vector3((Screen.width  * 0.8f - SLIDE_WIDTH * slideAd.scale) / slideAd.scale,(Screen.height - SLIDE_HEIGHT*slideAd.scale) / slideAd.scale,0f);
 		
 		featureAd.delegateOnClose += HideMask;
 		featureAd.delegateOnDownload += HideMask;
