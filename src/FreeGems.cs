@@ -4,14 +4,14 @@ using System;
 public class FreeGems : MonoBehaviour 
 {
 	//-------------------------------------------------------------------------
-	TouchableObject _basebutton;
+	TouchableObject _touchObject;
 	
-	TouchableObject baseButton
+	TouchableObject touchObject
 	{
 		get{
-			if(_basebutton == null)
-				_basebutton = GetComponent<TouchableObject>();
-			return _basebutton;
+			if(_touchObject == null)
+				_touchObject = GetComponent<TouchableObject>();
+			return _touchObject;
 		}
 	}
 	//-------------------------------------------------------------------------
@@ -35,7 +35,7 @@ public class FreeGems : MonoBehaviour
 		}
 
 		// isCoins and placeOfClick are read when clicked, so later inspector changes still apply.
-		baseButton.SetClickEvent(()=>{
+		touchObject.SetClickEvent(()=>{
 			ShowOffWall(placeOfClick, isCoins);
 		});
 	}
