@@ -214,8 +214,8 @@ public class NoticeAndActivityData
 		bool isTaskFinished = false;
 		foreach(DailyTask task in dailyTaskList)
 		{
-			DailyTaskUnit temp = DailyTaskData.GetDailyTaskData(task.TaskID);
-			if(task.HasClaimed == false && task.CurrentValue >= temp.TargetValue)
+			DailyTaskUnit taskData = DailyTaskData.GetDailyTaskData(task.TaskID);
+			if(task.HasClaimed == false && task.CurrentValue >= taskData.TargetValue)
 			{
 				isTaskFinished = true;
 			}

@@ -70,12 +70,12 @@ public class PlayerLevelData  {
 				int reward = int.Parse(datas[2]);
 				int life = int.Parse(datas[3]);
 				//根据level,exp,reward,data构造 用户级数据.
-				UserLevelDataItem temp;
-            	temp.level = int.Parse(datas[0]);
-				temp.exp = exp;
-				temp.reward = reward;
-				temp.life = life;
-				_userLevelData.Add(temp.level,temp);
+				UserLevelDataItem levelItem;
+            	levelItem.level = int.Parse(datas[0]);
+				levelItem.exp = exp;
+				levelItem.reward = reward;
+				levelItem.life = life;
+				_userLevelData.Add(levelItem.level,levelItem);
 			}
 		}
 		else
