@@ -54,9 +54,8 @@ public class PlayerLevelData  {
 		
 		if(dataFile != null)
 		{
-			string fileData = dataFile.ToString();
 			//按照回车符分开string
-			string[] lines = fileData.Split('\n');
+			string[] lines = dataFile.ToString().Split('\n');
 			
 			// Line 0 is a header and is skipped; any line containing "end" stops the read.
 			for (int i=1;i<lines.Length;i++)
