@@ -50,9 +50,9 @@ public class ChooseHeroType : MonoBehaviour
             };
     }
 
-    public void SetStartGameButtonTouch(bool isVisible)
+    public void SetStartGameButtonTouch(bool isTouchable)
     {
-        startButton.GetComponent<TouchableObject>().isTouchAble = isVisible;
+        startButton.GetComponent<TouchableObject>().isTouchAble = isTouchable;
     }
 
     /// <summary>
