@@ -51,7 +51,7 @@ public class MissionUIView : UnityEngine.MonoBehaviour
 		bool result = true;
 		// The gun ID divided by 10000 is the gun's region, for example 112201 is region 11. A gun
 		// from a later region than the current one is not allowed in combo missions.
-		if ((int)(UserInformation.mainGunId / 10000) > GameGlobal.currentRegion)
+		if (UserInformation.mainGunId / 10000 > GameGlobal.currentRegion)
 		{
 			result = false;
 			// Region 10 is shown to the player as region 1, hence the minus 9.
@@ -63,7 +63,7 @@ public class MissionUIView : UnityEngine.MonoBehaviour
 			}, null, null);
 		}
 		// Both guns are checked, so two prompts can be queued when both fail.
-		if ((int)(UserInformation.secondaryGunId / 10000) > GameGlobal.currentRegion)
+		if (UserInformation.secondaryGunId / 10000 > GameGlobal.currentRegion)
 		{
 			result = false;
 			ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.EQUIP_COMBO_GUN + " Change your sub weapon to fit region " + (GameGlobal.currentRegion - 9) + "!", StaticData.textSettings.EQUIP_COMBO_GUN_TITLE, delegate
@@ -150,13 +150,13 @@ public class MissionUIView : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.GameObject mapObject = UnityEngine.Object.Instantiate(this.mapPrefab) as UnityEngine.GameObject;
 			mapObject.transform.parent = this.mapListWrapper.transform;
-			mapObject.transform.localPosition = new UnityEngine.Vector3((float)(930 * i), 0f, -5f);
+			mapObject.transform.localPosition = new UnityEngine.Vector3(930 * i, 0f, -5f);
 			this._maps.Add(mapObject.GetComponent<MissionPointManager>());
 			// Initial must get the region number, i + 10, and not the list index.
 			mapObject.GetComponent<MissionPointManager>().Initial(i + 10);
 			UnityEngine.GameObject item = UnityEngine.Object.Instantiate(this.regionBar) as UnityEngine.GameObject;
 			item.transform.parent = this.regionBarWrapper.transform;
-			item.transform.localPosition = new UnityEngine.Vector3(60f * ((float)i - 2.5f), 0f, 0f);
+			item.transform.localPosition = new UnityEngine.Vector3(60f * (i - 2.5f), 0f, 0f);
 			this._regionCells.Add(item);
 		}
 		// The slide list starts on the current region's page.
