@@ -210,8 +210,7 @@ public class MissionUIView : UnityEngine.MonoBehaviour
 	}
 	private void GoToCheckPower()
 	{
-		LevelBaseData currentLevelData = GamingLevelData.currentLevelData;
-		int gunType = currentLevelData.gunType;
+		int gunType = GamingLevelData.currentLevelData.gunType;
 		GunBaseData gunData = GunDataSettings.GetGunData(gunType);
 		GunListControl.needListAnimation = false;
 		HomeUIController.HideMissionUI();
