@@ -11,7 +11,7 @@ public class MissionUIControler
 		// At tutorial step 3 the reward mission, series 4, is forced whatever was picked.
 		if (TutorialsControler.GetCurrentStep() == 3)
 		{
-			GameGlobal.currentTaskID = MissionData.GetMissionID(GameGlobal.currentRegion, 4);
+			GameGlobal.currentTaskID = MissionData.GetMissionID(GameGlobal.currentRegion, (int)MissionSeriesType.Reward_Mission);
 			series = MissionSeriesType.Reward_Mission;
 		}
 		else
@@ -22,7 +22,7 @@ public class MissionUIControler
 			if (MissionUIControler.NeedChangeMission(series))
 			{
 				series = MissionSeriesType.Reward_Mission;
-				GameGlobal.currentTaskID = MissionData.GetMissionID(GameGlobal.currentRegion, 4);
+				GameGlobal.currentTaskID = MissionData.GetMissionID(GameGlobal.currentRegion, (int)MissionSeriesType.Reward_Mission);
 			}
 		}
 		if (MissionUIControler.delegateOnMissionSelected != null)
