@@ -341,18 +341,18 @@ public class FacebookManager : MonoBehaviour
 
 
 
-	private string directroyPath;
+	private string directoryPath;
 
 	public void GetPictures (Action GetPictureBack = null)
 	{
 		// Both coroutines below rely on this folder existing.
-		directroyPath = Application.persistentDataPath+"/Cache/Facebook";
+		directoryPath = Application.persistentDataPath+"/Cache/Facebook";
 
-		Debug.Log ("facebook directroyPath:   " + directroyPath);
+		Debug.Log ("facebook directroyPath:   " + directoryPath);
 
-		if (!Directory.Exists (directroyPath)) {
+		if (!Directory.Exists (directoryPath)) {
 			Debug.Log("facebook create directroypath");
-			Directory.CreateDirectory (directroyPath);
+			Directory.CreateDirectory (directoryPath);
 		}
 		// Friend pictures and the player's own picture load concurrently.
 		StartCoroutine (GetWWWpicture (GetPictureBack));
@@ -361,15 +361,15 @@ public class FacebookManager : MonoBehaviour
 
 	IEnumerator GetFBImage(){
 
-		directroyPath = Application.persistentDataPath+"/Cache/Facebook";
+		directoryPath = Application.persistentDataPath+"/Cache/Facebook";
 		
-		Debug.Log ("facebook directroyPath:   " + directroyPath);
+		Debug.Log ("facebook directroyPath:   " + directoryPath);
 		
-		StorageManager.ExistOrCreateDirAbsolutely (directroyPath);
+		StorageManager.ExistOrCreateDirAbsolutely (directoryPath);
 
 		// The cache file is keyed by Facebook user id, so a picture is downloaded only once per
 		// user.
-		string filePath = directroyPath + "/" + NetWorkData.fbUserid + ".jpg";
+		string filePath = directoryPath + "/" + NetWorkData.fbUserid + ".jpg";
 		Debug.Log ("facebook gulili directroypath:   " + filePath);
 
 		string url = (Environment.GetEnvironmentVariable("FB_GRAPH_URL") ?? "https://graph.facebook.com/") + NetWorkData.fbUserid +
@@ -397,11 +397,11 @@ public class FacebookManager : MonoBehaviour
 		}
 		else
 		{
-			string tempUrl = "file://"+filePath;
+			string fileUrl = "file://"+filePath;
 
 			Debug.Log("facebook get picture:   2 start");
 	
-			WWW picture = new WWW(tempUrl);
+			WWW picture = new WWW(fileUrl);
 
 			Debug.Log("facebook get picture:   2 end");
 
@@ -431,7 +431,7 @@ public class FacebookManager : MonoBehaviour
 		{		
 			if(NetWorkData.BattleCompanionFriends[i].info.ImageUrl!=null)
 			{
-				string filePath = directroyPath + "/" +
+				string filePath = directoryPath + "/" +
 					NetWorkData.BattleCompanionFriends [i].info.UserId + ".jpg";
 				string url = NetWorkData.BattleCompanionFriends [i].info.ImageUrl;
 
@@ -449,19 +449,19 @@ public class FacebookManager : MonoBehaviour
 						File.WriteAllBytes (filePath, pngData);
 					}
 
-					Shader shader = (Shader)ShaderAssetManager.Load("TransColorZGreater",typeof(Shader));
-					Shader shader1 = (Shader)ShaderAssetManager.Load("UnlitTransparentVertexColor",typeof(Shader));
+					Shader zGreaterShader = (Shader)ShaderAssetManager.Load("TransColorZGreater",typeof(Shader));
+					Shader vertexColorShader = (Shader)ShaderAssetManager.Load("UnlitTransparentVertexColor",typeof(Shader));
 					
 					TextureRegion textRegion = ScriptableObject.CreateInstance<TextureRegion>();
 					
-					textRegion.Init(picture.texture,new Shader[]{shader,shader1});
+					textRegion.Init(picture.texture,new Shader[]{zGreaterShader,vertexColorShader});
 
 					NetWorkData.BattleCompanionFriends[i].facebookImage = textRegion;
 
 				} else {
-					string tempUrl = "file://"+filePath;
+					string fileUrl = "file://"+filePath;
 					
-					WWW picture = new WWW(tempUrl);
+					WWW picture = new WWW(fileUrl);
 					
 					yield return picture;
 
@@ -469,11 +469,11 @@ public class FacebookManager : MonoBehaviour
 
 					
 
-					Shader shader = (Shader)ShaderAssetManager.Load("TransColorZGreater",typeof(Shader));
+					Shader zGreaterShader = (Shader)ShaderAssetManager.Load("TransColorZGreater",typeof(Shader));
 
-					Shader shader1 = (Shader)ShaderAssetManager.Load("UnlitTransparentVertexColor",typeof(Shader));
+					Shader vertexColorShader = (Shader)ShaderAssetManager.Load("UnlitTransparentVertexColor",typeof(Shader));
 
-					textRegion.Init(picture.texture,new Shader[]{shader,shader1});
+					textRegion.Init(picture.texture,new Shader[]{zGreaterShader,vertexColorShader});
 
 					NetWorkData.BattleCompanionFriends[i].facebookImage = textRegion;
 				}
