@@ -495,9 +495,7 @@ public class FacebookManager : MonoBehaviour
 	private string GetPictureUrl (JsonData jsonData)
 	{
 		// Graph picture objects hold the URL under picture.data.url.
-		JsonData jsonData1 = jsonData ["data"]; 
-
-		return jsonData1 ["url"].ToString ();
+		return jsonData ["data"] ["url"].ToString ();
 	}
 	
 	private void GetNameCallback (FBResult result)
@@ -602,10 +600,9 @@ public class FacebookManager : MonoBehaviour
 	public void FBInvite()
 	{
 		Debug.Log("facebook invite");
-		Facebook.FacebookDelegate callback = InviteCallback;
 		// Facebook interface request of invite
 		FB.AppRequest("come play zombie online", null, null, null, null,
-		              string.Empty, string.Empty, callback);
+		              string.Empty, string.Empty, InviteCallback);
 	}
 	
 	private void InviteCallback(FBResult response)
