@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class ZombieOrangutanAttackEffect : MonoBehaviour
 {
-    private SpriteAnimation _parentSpriteAnimaton;
+    private SpriteAnimation _parentSpriteAnimation;
     private SpriteAnimation parentSpriteAnimation
     {
         get
         {
-            if (_parentSpriteAnimaton == null)
+            if (_parentSpriteAnimation == null)
             {
-                _parentSpriteAnimaton = transform.parent.GetComponent<SpriteAnimation>();
+                _parentSpriteAnimation = transform.parent.GetComponent<SpriteAnimation>();
             }
 
-            return _parentSpriteAnimaton;
+            return _parentSpriteAnimation;
         }
     }
 
