@@ -143,10 +143,10 @@ public class PowerTipsUI : UnityEngine.MonoBehaviour
 			}
 			this.warningSprite[i].SetActive(!isPowerOk);
 			this.okSprite[i].SetActive(isPowerOk);
-			TouchableObject o = this.powerIcons[i];
+			TouchableObject icon = this.powerIcons[i];
 			// Copies the loop index so each click handler keeps its own stat.
-			int temp = i;
-			o.SetClickEvent(delegate
+			int statIndex = i;
+			icon.SetClickEvent(delegate
 			{
 				SoundManager.GetInstance().Play("select_task", 1f);
 				this.checkButton.gameObject.SetActive(!isPowerOk);
@@ -155,18 +155,18 @@ public class PowerTipsUI : UnityEngine.MonoBehaviour
 					"A ",
 					needGun.category.ToString().Replace("_", " "),
 					" with ",
-					needPowerList[temp],
+					needPowerList[statIndex],
 					" ",
 					proName,
 					" is recommended!"
 				});
 				AnimationForCoroutine.GetPlusStringByTotal(this.tips, 430f);
-				this.tipsWrapper.transform.parent = o.transform;
+				this.tipsWrapper.transform.parent = icon.transform;
 				this.tipsWrapper.transform.localPosition = new UnityEngine.Vector3(0f, 350f, -5f);
 				this.tipsWrapper.gameObject.SetActive(true);
 				if (!isPowerOk && TutorialsControler.GetCurrentStep() > 4 && gunId == data.gunType)
 				{
-					PowerTipsUI.needUpgradePro = temp;
+					PowerTipsUI.needUpgradePro = statIndex;
 				}
 				base.StartCoroutine(this.ShowTutorial());
 			});
