@@ -12,9 +12,9 @@ public class PowerTipsUI : UnityEngine.MonoBehaviour
 	public TouchableObject checkButton;
 	public TouchableObject tipsWrapper;
 	private NativeTextSprite _checkButtonText;
-	private float[] needPower = new float[5];
-	private UnityEngine.GameObject[] warningSprite = new UnityEngine.GameObject[5];
-	private UnityEngine.GameObject[] okSprite = new UnityEngine.GameObject[5];
+	private float[] needPower = new float[UserInformation.GunPropertyCount];
+	private UnityEngine.GameObject[] warningSprite = new UnityEngine.GameObject[UserInformation.GunPropertyCount];
+	private UnityEngine.GameObject[] okSprite = new UnityEngine.GameObject[UserInformation.GunPropertyCount];
 	private void Awake()
 	{
 		this._checkButtonText = this.checkButton.transform.FindChild("Text").GetComponent<NativeTextSprite>();
@@ -29,7 +29,7 @@ public class PowerTipsUI : UnityEngine.MonoBehaviour
 			MissionUIControler.CheckPower();
 		});
 		// powerIcons must have five entries, each with Warning and Ok children.
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < UserInformation.GunPropertyCount; i++)
 		{
 			this.warningSprite[i] = this.powerIcons[i].transform.FindChild("Warning").gameObject;
 			this.okSprite[i] = this.powerIcons[i].transform.FindChild("Ok").gameObject;
@@ -57,8 +57,8 @@ public class PowerTipsUI : UnityEngine.MonoBehaviour
 			this.powerIcons[4].gameObject.SetActive(true);
 		}
 		GunBaseData gunData = GunDataSettings.GetGunData(gunId);
-		float[] gunPower = new float[5];
-		float[] needPowerList = new float[5];
+		float[] gunPower = new float[UserInformation.GunPropertyCount];
+		float[] needPowerList = new float[UserInformation.GunPropertyCount];
 		int[] gunLevel = UserInformation.GetGunLevel(gunId);
 		// Walks stats from 4 down to 0, so the tip text and check type left at the end come from
 		// the lowest-index failing stat.
