@@ -132,10 +132,10 @@ public class GoodsItem : BaseMonoBehaviour
     /// tables for Coins, Diamonds and Package, and inside packageImages (4 entries) for packages.
     /// For Entrance it is cast back to GoodsType when clicked.
     /// </summary>
-    public void Initial(GoodsType type, int i, CostType costType = CostType.Money, float discount = 1)
+    public void Initial(GoodsType type, int index, CostType costType = CostType.Money, float discount = 1)
     {
         _goodsType = type;
-        _index = i;
+        _index = index;
 
         if (type == GoodsType.Coins)
         {
@@ -148,7 +148,7 @@ public class GoodsItem : BaseMonoBehaviour
             // price.
             _amount = (int) ConstantData.coinsData[_index, 0];
 
-            title.text = StaticData.textSettings.COINS_ITEM_NAMES[i];
+            title.text = StaticData.textSettings.COINS_ITEM_NAMES[index];
             _price = ConstantData.coinsData[_index, 1];
         }
         else if (type == GoodsType.Diamonds)
@@ -160,7 +160,7 @@ public class GoodsItem : BaseMonoBehaviour
             icon.SetImageRegion(iconTextures[1]);
             _amount = (int) ConstantData.gemsData[_index, 0];
 
-            title.text = StaticData.textSettings.GEMS_ITEM_NAMES[i];
+            title.text = StaticData.textSettings.GEMS_ITEM_NAMES[index];
             _price = ConstantData.gemsData[_index, 1];
         }
         else if (type == GoodsType.Package)
