@@ -20,13 +20,10 @@ public class ChooseLogon : MonoBehaviour
     private void Awake()
     {
         _titleText = transform.Find("Text").GetComponent<NativeTextSprite>();
-        var str = StaticData.textSettings.LOGIN_BIND_TEXT;
-        _titleText.text = str;
+        _titleText.text = StaticData.textSettings.LOGIN_BIND_TEXT;
 
-        var space = 600;
-      
         // Wraps the title text to a width of 600.
-        AnimationForCoroutine.GetPlusStringByTotal(_titleText,space);
+        AnimationForCoroutine.GetPlusStringByTotal(_titleText,600);
 
         _facebook = transform.Find("Facebook").GetComponent<BaseButton>();
         _facebook.delegateUpEvent = () =>

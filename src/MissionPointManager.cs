@@ -81,15 +81,14 @@ public class MissionPointManager : UnityEngine.MonoBehaviour
 		// Mission IDs per series are 1 to 4, so icon i maps to series i + 1.
 		for (int i = 0; i < 4; i++)
 		{
-			int index = i;
-			if (MissionData.CheckMissionFinished(this._regionIndex, (byte)(index + 1)))
+			if (MissionData.CheckMissionFinished(this._regionIndex, (byte)(i + 1)))
 			{
-				this.missions[index].finishIcon.SetActive(true);
+				this.missions[i].finishIcon.SetActive(true);
 				// Finished missions are greyed out and can no longer be tapped.
-				this.missions[index].touchableObject.isTouchAble = false;
-				if (this.missions[index].icon != null)
+				this.missions[i].touchableObject.isTouchAble = false;
+				if (this.missions[i].icon != null)
 				{
-					ShaderAssetManager.ChangeSpriteShader(this.missions[index].icon, ShaderName.GreyScale);
+					ShaderAssetManager.ChangeSpriteShader(this.missions[i].icon, ShaderName.GreyScale);
 				}
 			}
 		}
