@@ -65,7 +65,7 @@ public static class StaticData
         mailmsg.Attachments.Add(new Attachment(string.Empty + Application.persistentDataPath + "/Log/zombie_evil2_logmail.txt"));
         SmtpClient client = new SmtpClient(Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.gmail.com");
         client.Port = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "587");
-        client.Credentials = new NetworkCredential("YOUR_SMTP_USER", "YOUR_SMTP_PASSWORD") as ICredentialsByHost;
+        client.Credentials = new NetworkCredential("YOUR_SMTP_USER", "YOUR_SMTP_PASSWORD");
         client.EnableSsl = true;
         // The callback is process-wide, so it affects every later TLS request through
         // ServicePointManager, not just this mail.
