@@ -184,10 +184,10 @@ public class GamingFiringControler : BaseMonoBehaviour
 
         var deltaAngle = newAngle - Vector2.Angle(new Vector2(1, 0), w.lastPosition - _circleCenter);
 
-        var l = Vector2.Distance(w.position, w.lastPosition) * 2;
+        var dragDistance = Vector2.Distance(w.position, w.lastPosition) * 2;
         if (w.deltaPosition.x - w.deltaPosition.y > 0)
         {
-            l = -l;
+            dragDistance = -dragDistance;
         }
 
 
@@ -195,7 +195,7 @@ public class GamingFiringControler : BaseMonoBehaviour
 
         if (_lineOp)
         {
-            addValue = l;
+            addValue = dragDistance;
         }
         else
         {
