@@ -66,23 +66,23 @@ public class GunListControl : MonoBehaviour
     }
 
 	public void InitGunList () {
-		int line1 = 0;
-        int line2 = 0;
+		int mainLine = 0;
+        int subLine = 0;
         System.Array allValues = System.Enum.GetValues(typeof(GunType));
         for (int i = 0; i < allValues.Length; i++)
 			{
-                var tmp = Instantiate(gunItemPreafb) as GameObject;
+                var gunItem = Instantiate(gunItemPreafb) as GameObject;
                 int gunId = (int)allValues.GetValue(i);
                 // The thousands digit of the id picks the list: 1 means primary, anything else
                 // secondary. Example: 21003 % 10000 = 1003, / 1000 = 1, so primary.
                 if (gunId % 10000 / 1000 == 1)
                 {
-                    tmp.GetComponent<GunShowItem>().Init((GunType)gunId, i);
-                    // The lambda captures this item's tmp, so each click highlights its own entry.
+                    gunItem.GetComponent<GunShowItem>().Init((GunType)gunId, i);
+                    // The lambda captures this gunItem, so each click highlights its own entry.
                     // It re-parents the shared highlight to the clicked item, then slides it into
                     // place.
-                    tmp.GetComponent<GunShowItem>().delegateClick = () => {
-                        mainGunSelect.transform.parent = tmp.transform;
+                    gunItem.GetComponent<GunShowItem>().delegateClick = () => {
+                        mainGunSelect.transform.parent = gunItem.transform;
                         StartCoroutine(MoveSelectBg(mainGunSelect));
                         for (int j = 0; j < mainGunList.list.container.Count; j++)
                         {
@@ -90,35 +90,35 @@ public class GunListControl : MonoBehaviour
                             // entry ends up bright (244/255).
                             mainGunList.list.container[j].GetComponent<GunShowItem>().SetColor(new Color(155 / 255f, 155 / 255f, 155 / 255f));
                         }
-                        tmp.GetComponent<GunShowItem>().SetColor(new Color(244 / 255f, 244 / 255f, 244 / 255f));
+                        gunItem.GetComponent<GunShowItem>().SetColor(new Color(244 / 255f, 244 / 255f, 244 / 255f));
                     };
-                    tmp.transform.parent = mainGunList.transform;
-                    // Entries stack downward 170 units apart from y = 190; the third entry (line
+                    gunItem.transform.parent = mainGunList.transform;
+                    // Entries stack downward 170 units apart from y = 190; the third entry (mainLine
                     // 2) sits at 190 - 340 = -150.
-                    tmp.transform.localPosition = new Vector3(0, 190-170*line1, 10);
-                    mainGunList.list.container.AddItem(tmp);
-                    line1++;
+                    gunItem.transform.localPosition = new Vector3(0, 190-170*mainLine, 10);
+                    mainGunList.list.container.AddItem(gunItem);
+                    mainLine++;
                 }
                 else
                 {
-                    tmp.GetComponent<GunShowItem>().delegateClick = () =>
+                    gunItem.GetComponent<GunShowItem>().delegateClick = () =>
                     {
-                        subGunSelect.transform.parent = tmp.transform;
+                        subGunSelect.transform.parent = gunItem.transform;
                         StartCoroutine(MoveSelectBg(subGunSelect));
                         for (int m = 0; m < subGunList.list.container.Count; m++)
                         {
                             subGunList.list.container[m].GetComponent<GunShowItem>().SetColor(new Color(155 / 255f, 155 / 255f, 155 / 255f));
                         }
-                        tmp.GetComponent<GunShowItem>().SetColor(new Color(244 / 255f, 244 / 255f, 244 / 255f));
+                        gunItem.GetComponent<GunShowItem>().SetColor(new Color(244 / 255f, 244 / 255f, 244 / 255f));
 
                     };
-                    tmp.transform.parent = subGunList.transform;
-                    tmp.transform.localPosition = new Vector3(0, 190 - 170 * line2, 10);
-                    subGunList.list.container.AddItem(tmp);
+                    gunItem.transform.parent = subGunList.transform;
+                    gunItem.transform.localPosition = new Vector3(0, 190 - 170 * subLine, 10);
+                    subGunList.list.container.AddItem(gunItem);
                     // Here Init runs after the item is added to the list, while primary items are
                     // initialised before; the click handler is the same either way.
-                    tmp.GetComponent<GunShowItem>().Init((GunType)gunId, i);
-                    line2++;
+                    gunItem.GetComponent<GunShowItem>().Init((GunType)gunId, i);
+                    subLine++;
                 }
 			}
 
@@ -147,27 +147,27 @@ public class GunListControl : MonoBehaviour
     /// The highlight has just been re-parented, so its local y is its offset from the new item; it
     /// steps 30 units per frame toward zero and then snaps.
     /// </summary>
-    private IEnumerator MoveSelectBg(GameObject o)
+    private IEnumerator MoveSelectBg(GameObject selectBg)
     {
 
-        float deltaY = o.transform.localPosition.y;
-        int temp = 1;
+        float deltaY = selectBg.transform.localPosition.y;
+        int direction = 1;
         // Steps downward when above the item, upward otherwise.
         if (deltaY > 0)
         {
-            temp = -1;
+            direction = -1;
         }
         
         
             // Stops once within 30 units, so the last step never overshoots by more than one step
             // before the snap.
-            while (Mathf.Abs(o.transform.localPosition.y) > 30)
+            while (Mathf.Abs(selectBg.transform.localPosition.y) > 30)
             {
-                o.transform.localPosition = o.transform.localPosition + new Vector3(0, temp*30, 0);
+                selectBg.transform.localPosition = selectBg.transform.localPosition + new Vector3(0, direction*30, 0);
                 yield return 0;
             }
         // The final z of -9 differs from the -1 used at start-up.
-        o.transform.localPosition = new Vector3(1,0, -9);
+        selectBg.transform.localPosition = new Vector3(1,0, -9);
         
 
     }
