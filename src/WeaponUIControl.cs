@@ -5,7 +5,7 @@ public class WeaponUIControl : MonoBehaviour
 {
     private GunListControl _gunListControl;
     private WeaponChooseControl _weaponChooseControl;
-    private UpdateItemsControl _updateItemsContrl;
+    private UpdateItemsControl _updateItemsControl;
     private CurrentSelectGunInfo _currentSelectGunInfo;
 
     private GunListControl gunListControl
@@ -38,12 +38,12 @@ public class WeaponUIControl : MonoBehaviour
     {
         get
         {
-            if (_updateItemsContrl == null)
+            if (_updateItemsControl == null)
             {
-                _updateItemsContrl = transform.Find("UpdateItemList")
+                _updateItemsControl = transform.Find("UpdateItemList")
                     .GetComponent<UpdateItemsControl>();
             }
-            return _updateItemsContrl;
+            return _updateItemsControl;
         }
     }
 
@@ -150,10 +150,10 @@ public class WeaponUIControl : MonoBehaviour
             }
         };
         // Refreshes every GunType once so every listener starts with current data.
-        var array = System.Enum.GetValues(typeof(GunType));
-        for (int i = 0; i < array.Length; i++)
+        var gunTypes = System.Enum.GetValues(typeof(GunType));
+        for (int i = 0; i < gunTypes.Length; i++)
         {
-            HomeUIController.RefreshGunInfo((GunType)array.GetValue(i));   //刷新单个枪的升级信息
+            HomeUIController.RefreshGunInfo((GunType)gunTypes.GetValue(i));   //刷新单个枪的升级信息
         }
 
     }
