@@ -42,14 +42,14 @@ public class AndroidAdmob
                 
                 // Disposed once loadAd has been called, which releases the C# handle to the Java
                 // request.
-                using (var AdRequestBuilderClass = new AndroidJavaObject("com.google.ads.AdRequest")){
+                using (var adRequest = new AndroidJavaObject("com.google.ads.AdRequest")){
 
                     if (!string.IsNullOrEmpty(testDevice))
                     {
-                        AdRequestBuilderClass.Call<AndroidJavaObject>("addTestDevice", testDevice);
+                        adRequest.Call<AndroidJavaObject>("addTestDevice", testDevice);
                     }
 
-                    _admobView.Call("loadAd", AdRequestBuilderClass);   
+                    _admobView.Call("loadAd", adRequest);   
                 }
             });
     }
