@@ -9,10 +9,10 @@ public class WeaponImageMoveView : BaseMonoBehaviour
 
     public GameObject bg;
     public int deltaX = 10;
-    private float _flag = 1;
+    private float _direction = 1;
     private int _delta = 1;
     public bool play = true;
-    private float _k = 0.5f;
+    private float _drift = 0.5f;
 
     void Awake()
     {
@@ -20,39 +20,39 @@ public class WeaponImageMoveView : BaseMonoBehaviour
 
     void FixedUpdate()
     {
-        // Bobs the image vertically between -deltaX and deltaX; _flag eases between -1 and 1 in
-        // steps of 0.1 so direction changes smoothly.
+        // Bobs the image vertically between -deltaX and deltaX; _direction eases between -1 and 1
+        // in steps of 0.1 so direction changes smoothly.
         if (!play)
             return;
         if (transform.localPosition.y > deltaX)
         {
-            if (_flag <= -0.9)
+            if (_direction <= -0.9)
             {
-                _flag = -1;
+                _direction = -1;
             }
-            else _flag -= 0.1f;
+            else _direction -= 0.1f;
 
         }
         else if (transform.localPosition.y < -deltaX)
         {
             // At each bottom turn, once, the horizontal drift factor gets a new size between 0.3
             // and 0.8 and flips sign, so the sideways drift alternates.
-            if (_flag >= 0.9)
+            if (_direction >= 0.9)
             {
-                if (_flag < 1)
+                if (_direction < 1)
                 {
-                    if (_k > 0)
-                        _k = UnityEngine.Random.Range(0.3f, 0.8f);
+                    if (_drift > 0)
+                        _drift = UnityEngine.Random.Range(0.3f, 0.8f);
                     else
-                        _k = UnityEngine.Random.Range(-0.8f, -0.3f);
-                    _k = -_k;
+                        _drift = UnityEngine.Random.Range(-0.8f, -0.3f);
+                    _drift = -_drift;
                 }
-                _flag = 1;
+                _direction = 1;
             }
-            else _flag += 0.1f;
+            else _direction += 0.1f;
         }
-        // Step per fixed update is 0.1 times _flag in y and that times _k in x; for example _flag
-        // 1 and _k 0.5 give (0.05, 0.1).
-        transform.localPosition += new Vector3(_flag * 0.1f * _k, _flag * 0.1f, 0);
+        // Step per fixed update is 0.1 times _direction in y and that times _drift in x; for
+        // example _direction 1 and _drift 0.5 give (0.05, 0.1).
+        transform.localPosition += new Vector3(_direction * 0.1f * _drift, _direction * 0.1f, 0);
     }
 }
