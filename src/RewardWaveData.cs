@@ -20,15 +20,15 @@ public class RewardWaveData
 				if(lines[i].Contains("end"))
 				{	break;	}
 				
-				string[] datas = lines[i].Split('\t');
-				int id = int.Parse(datas[0]);
+				string[] columns = lines[i].Split('\t');
+				int id = int.Parse(columns[0]);
                 // The second column lists wave numbers separated by colons, e.g. "3:6:9" gives [3,
                 // 6, 9]; a repeated id makes Add throw.
-                string[] temp = datas[1].Split(':');
+                string[] waveTexts = columns[1].Split(':');
                 List<int> waves = new List<int>();
-                for (int n = 0; n < temp.Length; n++)
+                for (int n = 0; n < waveTexts.Length; n++)
                 {
-                    waves.Add(int.Parse(temp[n]));
+                    waves.Add(int.Parse(waveTexts[n]));
                 }
 				_rewardWaveDictionary.Add(id,waves);
 			}
