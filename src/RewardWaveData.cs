@@ -12,8 +12,7 @@ public class RewardWaveData
 		TextAsset dataFile = DataAssetManager.Load("Data/RewardWaveData/RewardWavePoint", typeof(TextAsset)) as TextAsset;
 		if(dataFile != null)
 		{
-			string fileData = dataFile.ToString();
-			string[] lines = fileData.Split('\n');
+			string[] lines = dataFile.ToString().Split('\n');
 			// Line 0 is a header; reading stops at the first line containing "end".
 			for (int i = 1; i < lines.Length; i ++) 
 			{
