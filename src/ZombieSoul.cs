@@ -4,7 +4,7 @@ public class ZombieSoul : MonoBehaviour
 {
     private Bezier _bezier;
     private float _time;
-    private float deltaTime;
+    private float _timeStep;
 
     private bool _arriveTarget;
 
@@ -12,7 +12,7 @@ public class ZombieSoul : MonoBehaviour
     {
         _arriveTarget = false;
         _time = 0;
-        deltaTime = Time.deltaTime * 0.3f;
+        _timeStep = Time.deltaTime * 0.3f;
         _bezier = new Bezier(startPosition, new Vector3(targetPosition.x,startPosition.y + 100,0), new Vector3(startPosition.x,targetPosition.y+100,0),targetPosition);
     }
 
@@ -20,8 +20,8 @@ public class ZombieSoul : MonoBehaviour
     {
         if (!_arriveTarget)
         {
-            deltaTime += Time.deltaTime*2/100;
-            _time += deltaTime;
+            _timeStep += Time.deltaTime*2/100;
+            _time += _timeStep;
             if (_time >= 1)
             {
                 _time = 1;
