@@ -9,7 +9,7 @@ public class AssetBundleControl : MonoBehaviour
 {
 	private string _assetName;
 	private string _bundleURL="127.0.0.1:8080/site/Prefab_Boss0.unity3d";
-	private string _loaclPath = "Assets/DownLoadBundleTest/boss0.unity3d";
+	private string _localPath = "Assets/DownLoadBundleTest/boss0.unity3d";
 	// Use this for initialization
 	void Start ()
 	{
@@ -22,7 +22,7 @@ public class AssetBundleControl : MonoBehaviour
 			yield return www;
 			// A failed download leaves the local file as it was.
 			if (www.error == null)
-				File.WriteAllBytes (_loaclPath, www.bytes);
+				File.WriteAllBytes (_localPath, www.bytes);
 		}
 	}
 }
