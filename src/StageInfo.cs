@@ -50,7 +50,7 @@ public class StageInfo : UnityEngine.MonoBehaviour
 			UnityEngine.GameObject bottom = UnityEngine.Object.Instantiate(this.proBottomPrefab) as UnityEngine.GameObject;
 			bottom.transform.parent = this.progressWrapper;
 			bottom.transform.localScale = UnityEngine.Vector3.one;
-			bottom.transform.localPosition = new UnityEngine.Vector3((float)(23 * i), 0f, 0f);
+			bottom.transform.localPosition = new UnityEngine.Vector3(23 * i, 0f, 0f);
 			UnityEngine.GameObject bar = UnityEngine.Object.Instantiate(this.proPrefab) as UnityEngine.GameObject;
 			bar.transform.parent = bottom.transform;
 			bar.transform.localScale = UnityEngine.Vector3.one;
