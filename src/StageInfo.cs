@@ -16,7 +16,7 @@ public class StageInfo : UnityEngine.MonoBehaviour
 	public NativeTextSprite unlockCondition;
 	public UnityEngine.GameObject proPrefab;
 	public UnityEngine.GameObject proBottomPrefab;
-	private UnityEngine.GameObject[] _bars = new UnityEngine.GameObject[10];
+	private UnityEngine.GameObject[] _bars = new UnityEngine.GameObject[MissionData.COMBO_MISSION_COUNT];
 	/// <summary>
 	/// Static field; nothing here assigns it.
 	/// </summary>
@@ -45,7 +45,7 @@ public class StageInfo : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void CreateProgress()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < MissionData.COMBO_MISSION_COUNT; i++)
 		{
 			UnityEngine.GameObject bottom = UnityEngine.Object.Instantiate(this.proBottomPrefab) as UnityEngine.GameObject;
 			bottom.transform.parent = this.progressWrapper;
@@ -97,14 +97,14 @@ public class StageInfo : UnityEngine.MonoBehaviour
 		switch (GameGlobal.currentSeries)
 		{
 		case MissionSeriesType.Key_Mission:
-			this.unlockNumber.text = GameGlobal.currentTaskIndex + "/" + 20;
+			this.unlockNumber.text = GameGlobal.currentTaskIndex + "/" + MissionData.KEY_MISSION_COUNT;
 			break;
 		case MissionSeriesType.Boss_Mission:
 			this.unlockNumber.text = string.Empty;
 			break;
 		case MissionSeriesType.Reward_Mission:
 			// Five raids a day; the count turns red at zero.
-			this.unlockNumber.text = StaticData.textSettings.TODAY + PlayerPrefControler.raidMissionCount + "/5";
+			this.unlockNumber.text = StaticData.textSettings.TODAY + PlayerPrefControler.raidMissionCount + "/" + PlayerPrefControler.RaidMissionsPerDay;
 			if (PlayerPrefControler.raidMissionCount <= 0)
 			{
 				this.unlockNumber.textMesh.Color = new UnityEngine.Color(0.8901961f, 0.26666668f, 0.21960784f, 1f);
@@ -114,9 +114,9 @@ public class StageInfo : UnityEngine.MonoBehaviour
 			this.progressWrapper.gameObject.SetActive(true);
 			// For combo, the displayed count and the filled bars are both task index minus one,
 			// for example index 4 shows 3/10 with three bars.
-			this.unlockNumber.text = GameGlobal.currentTaskIndex - 1 + "/" + 10;
+			this.unlockNumber.text = GameGlobal.currentTaskIndex - 1 + "/" + MissionData.COMBO_MISSION_COUNT;
 			this.targetText.text = StaticData.textSettings.TARGET_TEXT + ": " + GamingLevelData.currentLevelData.needCombo;
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < MissionData.COMBO_MISSION_COUNT; i++)
 			{
 				this._bars[i].SetActive(i < GameGlobal.currentTaskIndex - 1);
 			}
