@@ -114,7 +114,7 @@ public class GameFinishView : BaseMonoBehaviour
         NoticeAndActivityData.UpdateDeviceCost();
         if (isWin)
         {
-            NoticeAndActivityData.UpdateTaskByIndex(3);
+            NoticeAndActivityData.UpdateTaskByIndex((int)TaskType.CompleteMission);
         }
         
         SoundManager.GetInstance().StopLoop();
