@@ -11,7 +11,7 @@ public class UpdateItem : MonoBehaviour
 
     private GunProperty _pro;
     private GameObject _selected;
-    private GameObject _upreateButtonWrapper;
+    private GameObject _updateButtonWrapper;
     private TouchableObject _touchObj;
     private UpdateItemInfo _info;
     private NativeTextSprite _updateCost;//升级消耗
@@ -46,11 +46,11 @@ public class UpdateItem : MonoBehaviour
     {
         get
         {
-            if (_upreateButtonWrapper == null)
+            if (_updateButtonWrapper == null)
             {
-                _upreateButtonWrapper = transform.Find("UpdateButtonWrapper").gameObject;
+                _updateButtonWrapper = transform.Find("UpdateButtonWrapper").gameObject;
             }
-            return _upreateButtonWrapper;
+            return _updateButtonWrapper;
         }
     }
 
