@@ -5,7 +5,7 @@ using UnityEngine;
 /// at the origin.
 /// </summary>
 public class spriteAnimationText : MonoBehaviour {
-    private GameObject _sprte;
+    private GameObject _sprite;
     TouchableObject _touch;
     void Start() {
         _touch = GetComponent<TouchableObject>();
@@ -20,10 +20,10 @@ public class spriteAnimationText : MonoBehaviour {
     /// </summary>
     private GameObject sprite {
         get {
-            if (_sprte == null) {
-                _sprte = Instantiate(PrefabAssetManager.Load("Local/MenuBuilding/Tst", typeof(GameObject))) as GameObject;
+            if (_sprite == null) {
+                _sprite = Instantiate(PrefabAssetManager.Load("Local/MenuBuilding/Tst", typeof(GameObject))) as GameObject;
             }
-            return _sprte;
+            return _sprite;
 
         }
     }
