@@ -101,7 +101,7 @@ public class AchievementBarView : MonoBehaviour {
         // The banner hides by itself after 3 s in battle and 6 s elsewhere, whether or not
         // anything was claimed.
         StartCoroutine(AutoHide());
-        StartCoroutine(StarAnimaiton());
+        StartCoroutine(StarAnimation());
     }
 
 
@@ -109,7 +109,7 @@ public class AchievementBarView : MonoBehaviour {
     /// Blinks the next unclaimed star until a claim is made; it indexes stars[_level], so _level
     /// must be below 3 while it runs.
     /// </summary>
-    IEnumerator StarAnimaiton() {
+    IEnumerator StarAnimation() {
         while (!_hasGet) {
             Transform star = stars[_level].transform;
             yield return StartCoroutine(AnimationForCoroutine.RectMeshFadeOut(star, 0.5f, 1, 0.1f));
