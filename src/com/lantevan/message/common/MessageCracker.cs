@@ -17,8 +17,8 @@ namespace com.lantevan.message.common
 		/// </summary>
 		public void dispatch(TBase msg,object obj)
 		{
-			Int32 messagemIndex=msgFactory.getIndex(msg);
-			switch(messagemIndex)
+			Int32 messageIndex=msgFactory.getIndex(msg);
+			switch(messageIndex)
 			{
 			case 1:
 			{
