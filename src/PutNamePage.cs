@@ -44,7 +44,7 @@ public class PutNamePage : MonoBehaviour {
             }
 
             char[] chs = _name.text.Trim().ToCharArray();
-            bool isSignal = true;
+            bool isValid = true;
             // Allowed characters are a-z, A-Z, 0-9, space, apostrophe, period and '\0'; any other
             // character fails the whole name.
             for(int i=0; i<chs.Length; ++i ){
@@ -52,7 +52,7 @@ public class PutNamePage : MonoBehaviour {
                     if (chs[i] < 'A' || chs[i] > 'Z') {
                         if (!chs [i].Equals (' ') && !chs [i].Equals ('\'') && !chs [i].Equals ('.') && !chs [i].Equals ('\0')) {
                             if (chs [i] < '0' || chs [i] > '9') {
-                                isSignal = false;
+                                isValid = false;
                             }
                         }
                     }
@@ -62,10 +62,10 @@ public class PutNamePage : MonoBehaviour {
             // An empty or all-space name passes the loop with zero iterations, so it is rejected
             // here instead.
             if(_name.text.Trim() == string.Empty){
-                isSignal = false;
+                isValid = false;
             }
 
-            if(!isSignal || chs.Length > INPUT_LENGTH){
+            if(!isValid || chs.Length > INPUT_LENGTH){
                 ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.UPDATE_NAME_LIMITS);
             }
             else {
