@@ -49,37 +49,37 @@ public class LogonRewardView : MonoBehaviour
 
         for (var i = 0; i < 30; i++)
         {
-            var prefab = (GameObject.Instantiate(prefabRewards)) as GameObject;
-            prefab.transform.parent = listWrapper.transform;
+            var rewardObject = (GameObject.Instantiate(prefabRewards)) as GameObject;
+            rewardObject.transform.parent = listWrapper.transform;
             // Days are laid out six per row. The last column is scaled wider and uses a 202
             // spacing instead of 195.
             if (i % 6 == 5)
             {
-                prefab.transform.Find("Bg").transform.localScale = new Vector3(1.3f, 1.0f, 1);
-                prefab.transform.localPosition = new Vector3(-515 + 202 * (i % 6), 215 - 175 * (i / 6) + scroll, 10);
+                rewardObject.transform.Find("Bg").transform.localScale = new Vector3(1.3f, 1.0f, 1);
+                rewardObject.transform.localPosition = new Vector3(-515 + 202 * (i % 6), 215 - 175 * (i / 6) + scroll, 10);
             }
             else
             {
-                prefab.transform.localPosition = new Vector3(-515 + 195 * (i % 6), 215 - 175 * (i / 6) + scroll, 10);
+                rewardObject.transform.localPosition = new Vector3(-515 + 195 * (i % 6), 215 - 175 * (i / 6) + scroll, 10);
             }
 
-            listWrapper.AddItem(prefab);
+            listWrapper.AddItem(rewardObject);
 
-            var script = prefab.GetComponent<RewardItem>();
-            _rewardsList.Add(script);
+            var rewardItem = rewardObject.GetComponent<RewardItem>();
+            _rewardsList.Add(rewardItem);
             // logonBonus is indexed by day starting at 1, so entries 1 through 30 must exist.
-            script.Initial(LoginBonusData.logonBonus[i + 1], i + 1);
+            rewardItem.Initial(LoginBonusData.logonBonus[i + 1], i + 1);
 
             if (i < UserInformation.logonDay)
             {
-                script.SetState(true);
+                rewardItem.SetState(true);
             }
 
             // Today's tile is both marked as claimed and highlighted, even before ShowReward
             // grants the bonus.
             if (i == UserInformation.logonDay - 1)
             {
-                script.SetState(true, true);
+                rewardItem.SetState(true, true);
             }
         }
     }
