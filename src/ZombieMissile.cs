@@ -94,9 +94,9 @@ public class ZombieMissile : BaseMonoBehaviour
 	private void SetPath (Vector3 startPosition)
     {
         _path[0] = startPosition;
-        Vector3 ve = new Vector3(UnityEngine.Random.Range(-50, 50),-210, -100);
-        _path[1] = new Vector3((startPosition.x+ve.x) * 2/3,(startPosition.y+ve.y)/2, -100);
-        _path[2] = ve;
+        Vector3 endPosition = new Vector3(UnityEngine.Random.Range(-50, 50),-210, -100);
+        _path[1] = new Vector3((startPosition.x+endPosition.x) * 2/3,(startPosition.y+endPosition.y)/2, -100);
+        _path[2] = endPosition;
     }
 	
     void Update ()
