@@ -44,11 +44,11 @@ public class UpdateItemsControl : MonoBehaviour
         _data = GunDataSettings.GetGunData(UserInformation.mainGunId);
         for (int i = 0; i < 4; i++)  //创建四个对象
         {
-            GameObject obj = Instantiate(upgradeItemPrefab) as GameObject;
-            items.Add(obj.GetComponent<UpdateItem>());
-            obj.transform.parent = transform;
+            GameObject itemObject = Instantiate(upgradeItemPrefab) as GameObject;
+            items.Add(itemObject.GetComponent<UpdateItem>());
+            itemObject.transform.parent = transform;
             // Items are placed 220 units apart in x starting at 6.4: 6.4, 226.4, 446.4, 666.4.
-            obj.transform.localPosition = new Vector3(i * 220 + 6.4f, 3f, -5f);
+            itemObject.transform.localPosition = new Vector3(i * 220 + 6.4f, 3f, -5f);
         }
         for (int i = 0; i < items.Count; i++)
         {
@@ -84,16 +84,16 @@ public class UpdateItemsControl : MonoBehaviour
                 }
             };
         }
-        System.Action<TouchWrapper> swipe = (obj) =>   //这个必须是火点击，才进行选择
+        System.Action<TouchWrapper> swipe = (touch) =>   //这个必须是火点击，才进行选择
         {
             // A vertical drag of more than 60 units moves to the next gun, less than -60 to the
             // previous one; a shorter move counts as a tap and clears all selections.
-            if (obj.position.y - obj.downPosition.y > 60)
+            if (touch.position.y - touch.downPosition.y > 60)
             {
                 int _data1 = GetNextGunID();
                 HomeUIController.SelectGun((GunType)_data1);
             }
-            else if (obj.position.y - obj.downPosition.y < -60)
+            else if (touch.position.y - touch.downPosition.y < -60)
             {
                 int _data2 = GetPreGunID();
               
@@ -114,11 +114,11 @@ public class UpdateItemsControl : MonoBehaviour
         {
             // A drag that starts on an item is no click for it; it swipes as on the area behind.
             TouchableObject item = items[i].touchObj;
-            item.SetUpEvent(delegate (TouchWrapper obj)
+            item.SetUpEvent(delegate (TouchWrapper touch)
             {
-                if (Vector2.Distance(obj.position, obj.downPosition) > item.clickDistance)
+                if (Vector2.Distance(touch.position, touch.downPosition) > item.clickDistance)
                 {
-                    swipe(obj);
+                    swipe(touch);
                 }
             });
         }
