@@ -90,14 +90,11 @@ public class UpdateItemsControl : MonoBehaviour
             // previous one; a shorter move counts as a tap and clears all selections.
             if (touch.position.y - touch.downPosition.y > 60)
             {
-                int _data1 = GetNextGunID();
-                HomeUIController.SelectGun((GunType)_data1);
+                HomeUIController.SelectGun((GunType)GetNextGunID());
             }
             else if (touch.position.y - touch.downPosition.y < -60)
             {
-                int _data2 = GetPreGunID();
-              
-                HomeUIController.SelectGun((GunType)_data2);
+                HomeUIController.SelectGun((GunType)GetPreGunID());
             }
             else
             {
@@ -218,9 +215,8 @@ public class UpdateItemsControl : MonoBehaviour
     /// <param name="type"></param>
     public void SetInfo(GunType type)
     {
-        GunBaseData data = GunDataSettings.GetGunData((int)type);  //根据枪的类型进行数据条的初始化操作
         // Stored so later swipes step from the gun now shown.
-        _data = data;
+        _data = GunDataSettings.GetGunData((int)type);  //根据枪的类型进行数据条的初始化操作
         for (int i = 0; i < items.Count; i++)
         {
             items[i].RefreshInfo((int)type);  
