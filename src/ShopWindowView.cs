@@ -208,7 +208,7 @@ public class ShopWindowView : MonoBehaviour
         }
         catch (Exception ex)
         {
-            Debug.LogError((object) ex);
+            Debug.LogError(ex);
             return;
         }
     }

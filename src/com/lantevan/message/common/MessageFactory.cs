@@ -34,7 +34,7 @@ namespace com.lantevan.message.common
 				return indexDict[className];
 			}
 			// -1 means unregistered; the cracker's switch ignores it.
-			return (short)-1;
+			return -1;
 		}
 		
 		public Byte[] serialize(TBase msg)
