@@ -9,12 +9,12 @@ public class DataForTest : MonoBehaviour {
 
     public int userLevel = 1;
     public int mainGun = 101101;
-    public int[] mainGunLevels = new int[5];
+    public int[] mainGunLevels = new int[UserInformation.GunPropertyCount];
     public int secondaryGun = 101101;
-    public int[] subGunLevels = new int[5];
+    public int[] subGunLevels = new int[UserInformation.GunPropertyCount];
 
-    public static int[] mainGunTestLevels = new int[5];
-    public static int[] subGunTestLevels = new int[5];
+    public static int[] mainGunTestLevels = new int[UserInformation.GunPropertyCount];
+    public static int[] subGunTestLevels = new int[UserInformation.GunPropertyCount];
 
 
     void Awake() {

@@ -118,7 +118,7 @@ public class UpdateItem : MonoBehaviour
             SoundManager.GetInstance().Play("button", 1.0f);
             // Level 5 is the cap used throughout this class; a maxed item ignores taps so it can
             // never enter the selected state that shows upgrade buttons.
-            if (_level < 5 && delegateClick != null)
+            if (_level < HomeUIController.MaxGunLevel && delegateClick != null)
             {
                 delegateClick((int)index);   //点击的时候改变状态
             }
@@ -201,7 +201,7 @@ public class UpdateItem : MonoBehaviour
         float addValue;
         // At max level there is no next value, so addValue equals nowValue and the displayed
         // increase is 0; cost texts keep their previous values.
-        if (_level >= 5)  //当前等级是最大等级的时候
+        if (_level >= HomeUIController.MaxGunLevel)  //当前等级是最大等级的时候
         {
             touchObj.isTouchAble = false;
             addValue = nowValue;
@@ -236,7 +236,7 @@ public class UpdateItem : MonoBehaviour
             addValue = gunData.upgradePropertyValue[_pro][_level + 1];  //属性值
             // The combined price block moves left as the property index rises: 88 for index 0, 44
             // for 1 and 2, 0 for 3 and above.
-            if ((int)_pro == 0)   //只有当前选择是威力的时候，两个值放在那里上半部
+            if (_pro == GunProperty.Damage)   //只有当前选择是威力的时候，两个值放在那里上半部
             {
                 Utils.SetLocalPosition(costByBoth, new Vector2(88f, 42f));
             }
@@ -255,7 +255,7 @@ public class UpdateItem : MonoBehaviour
         {
             StartCoroutine(info.RefreshInfo(nowValue, addValue - nowValue, _level));
         }
-        if ((int)_pro == 0)  //选的是威力的话
+        if (_pro == GunProperty.Damage)  //选的是威力的话
         {
             // Category is 1-based: category 1 uses textures[0], so textures needs an entry for
             // every category.
