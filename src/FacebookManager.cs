@@ -26,7 +26,7 @@ public class FacebookManager : MonoBehaviour
 	
 	private Action OnFBGetFriends;
 	private Action OnFBLogon;
-	public event Action delegateFBLogonField;
+	public event Action delegateFBLogonFailed;
 	
 	public static FacebookManager instance
 	{
@@ -109,15 +109,15 @@ public class FacebookManager : MonoBehaviour
 				// listener.
 				ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.CONNECT_FB_ERROR,delegate() {
 					NetWorkData.facebookLogin=0;
-					if(delegateFBLogonField != null)
+					if(delegateFBLogonFailed != null)
 					{
-						delegateFBLogonField();
+						delegateFBLogonFailed();
 					}
 				},delegate() {
 					NetWorkData.facebookLogin=0;
-					if(delegateFBLogonField != null)
+					if(delegateFBLogonFailed != null)
 					{
-						delegateFBLogonField();
+						delegateFBLogonFailed();
 					}
 				});
 			}
@@ -270,14 +270,14 @@ public class FacebookManager : MonoBehaviour
 			if(LoadingView.currentScene == SceneType.Logo)
 			{
 				ConfirmWindow.GetInstance().ShowOptionalWindow(StaticData.textSettings.CONNECT_FB_ERROR,delegate() {
-					if(delegateFBLogonField != null)
+					if(delegateFBLogonFailed != null)
 					{
-						delegateFBLogonField();
+						delegateFBLogonFailed();
 					}
 				},delegate() {
-					if(delegateFBLogonField != null)
+					if(delegateFBLogonFailed != null)
 					{
-						delegateFBLogonField();
+						delegateFBLogonFailed();
 					}
 				});
 			}

@@ -25,7 +25,7 @@ public class LogoUIController : MonoBehaviour
             UserInformation.nickName = GameGlobal.registerName;
             GuestLogon();
         };
-        FacebookManager.instance.delegateFBLogonField += FacebookFailed;
+        FacebookManager.instance.delegateFBLogonFailed += FacebookFailed;
     }
 
     void Start()
@@ -49,7 +49,7 @@ public class LogoUIController : MonoBehaviour
 
     void OnDestroy()
     {
-        FacebookManager.instance.delegateFBLogonField -= FacebookFailed;
+        FacebookManager.instance.delegateFBLogonFailed -= FacebookFailed;
     }
 
     /// <summary>

@@ -102,7 +102,7 @@ public class SigninTests
         FacebookManager.instance.OnInitComplete();
         Assert.DoesNotContain("FB.Login", TestHost.Output.ToString());
         int fallback = 0;
-        FacebookManager.instance.delegateFBLogonField += () => fallback++;
+        FacebookManager.instance.delegateFBLogonFailed += () => fallback++;
         FacebookManager.instance.FBLogin(null);
         EngineHost.Step();
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<ConfirmWindow>());
