@@ -524,7 +524,7 @@ public class FacebookManager : MonoBehaviour
 			FB.Logout();
 
 
-			UserInfoListeners.LogouFB();
+			UserInfoListeners.LogoutFB();
 
 		}
 	}

@@ -21,7 +21,7 @@ public class UserInfoListeners {
 
     public static event System.Action delegateUserLogoutFB;
     
-    public static void LogouFB()
+    public static void LogoutFB()
     {
         // Sets facebookLogin to 0 also with no handler, and before the handlers run, so they see
         // the logged-out state.
